@@ -75,6 +75,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
     public enum LetterType
     {
         NotAvailable = 0,
+        None = NotAvailable,
         Prioritaria = 2,
         Raccomandata = 3,
         RaccomandataAR = 4

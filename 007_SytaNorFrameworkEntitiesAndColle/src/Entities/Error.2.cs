@@ -10,6 +10,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
     /// </summary>
     public enum ErrorTypes
     {
+        All = -1,
         NotSpecified = 0,
         Sms_GenericError = 100,
         Sms_BadRecipient = 101,
