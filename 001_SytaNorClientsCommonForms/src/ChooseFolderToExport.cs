@@ -428,7 +428,7 @@ namespace SytaNor.Clients.CommonForms
                     if (this._folderPath.IndexOf(ConfigurationManager.AppSettings["DefaultContactsFolderName"], StringComparison.CurrentCultureIgnoreCase) > -1)
                     {
                         //Se non corrispondono a nessuno dei precedenti allora sono delle cartelle della rubrica
-                        _exportDataCount = manager.LoadRecipientsByFolder(_folderID, 0).Count;
+                        _exportDataCount = manager.LoadRecipientsByFolder(_folderID).Count;
                     }
                     break;
             }

@@ -871,7 +871,7 @@ namespace SytaNor.Clients.CommonForms
         /// <summary>
         /// Handles Enter and Escape at form level so they work whichever control has focus.
         /// </summary>
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
             // 0x100 and 0x104 are WM_KEYDOWN and WM_SYSKEYDOWN. Other messages go straight to the
             // base handling.

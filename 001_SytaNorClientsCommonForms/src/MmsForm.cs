@@ -409,7 +409,7 @@ namespace SytaNor.Clients.CommonForms
         /// </summary>
         /// <param name="msg">Parametro messaggio.</param>
         /// <param name="keyData">Parametro keys.</param>
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
             // Only key-down messages are handled, so one key press triggers a single action.
             if (msg.Msg == (int)SytaNor.Framework.Utility.Misc.BrowserKeyDownHook.WM_KEYDOWN || 

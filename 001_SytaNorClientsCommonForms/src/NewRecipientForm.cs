@@ -12,7 +12,7 @@ using SytaNor.Framework.BusinessLogic;
 
 namespace SytaNor.Clients.CommonForms
 {
-    public class NewRecipientForm : Form
+    public partial class NewRecipientForm : Form
     {
         /// <summary>
         /// This selects which panel is shown: Messages for number-based types, Delivery for postal
@@ -112,6 +112,11 @@ namespace SytaNor.Clients.CommonForms
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (_contact != null)
+            {
+                SaveContact();
+                return;
+            }
             if (!this.ValidateInput())
             {
                 if (_type == MessageType.Letter)
@@ -229,7 +234,7 @@ namespace SytaNor.Clients.CommonForms
             base.Dispose();
         }
 
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
             // These are WM_KEYDOWN and WM_SYSKEYDOWN. Checking for them makes Enter and Escape
             // fire only once per key press, not also on key-up.

@@ -500,7 +500,7 @@ namespace SytaNor.Clients.CommonForms
             // Only key-down messages are handled. Return sends unless the message box has focus,
             // where it must stay a new line. Escape asks to cancel. Both are ignored while the
             // worker runs. The key is always passed on to the base handler as well.
-            if (msg.Msg == SettingsManager.WM_KEYDOWN || msg.Msg == SettingsManager.WM_SYSKEYDOWN)
+            if (msg.Msg == SytaNor.Framework.Utility.Misc.BrowserKeyDownHook.WM_KEYDOWN || msg.Msg == SytaNor.Framework.Utility.Misc.BrowserKeyDownHook.WM_SYSKEYDOWN)
             {
                 switch (keyData)
                 {

@@ -16,7 +16,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             // create a user webservice object
             try
             {
-                using (SytaNor.Wrapper.Users.Users wsUser = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Users.Users())
+                using (Utility.SytaNor.Wrapper.Users.Users wsUser = new Utility.SytaNor.Wrapper.Users.Users())
                 {
                     wsUser.Url = ConfigurationManager.AppSettings["UserWebServiceUrl"];
 
@@ -72,7 +72,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             // create a user webservice object
             try
             {
-                using (SytaNor.Wrapper.Users.Users wsUser = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Users.Users())
+                using (Utility.SytaNor.Wrapper.Users.Users wsUser = new Utility.SytaNor.Wrapper.Users.Users())
                 {
                     wsUser.Url = System.Configuration.ConfigurationManager.AppSettings["UserWebServiceUrl"];
 
@@ -208,7 +208,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             // create a user webservice object
             try
             {
-                using (SytaNor.Wrapper.Users.Users UserWrapper = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Users.Users())
+                using (Utility.SytaNor.Wrapper.Users.Users UserWrapper = new Utility.SytaNor.Wrapper.Users.Users())
                 {
                     UserWrapper.Url = System.Configuration.ConfigurationManager.AppSettings["UserWebServiceUrl"];
 
@@ -259,7 +259,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
 
             try
             {
-                using (SytaNor.Wrapper.Users.Users UserWrapper = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Users.Users())
+                using (Utility.SytaNor.Wrapper.Users.Users UserWrapper = new Utility.SytaNor.Wrapper.Users.Users())
                 {
                     UserWrapper.Url = System.Configuration.ConfigurationManager.AppSettings["UserWebServiceUrl"];
                     DataSet dsUserData = UserWrapper.GetUserData(Username, Password);
@@ -297,7 +297,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
         {
             try
             {
-                using (SytaNor.Wrapper.Users.Users UserWrapper = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Users.Users())
+                using (Utility.SytaNor.Wrapper.Users.Users UserWrapper = new Utility.SytaNor.Wrapper.Users.Users())
                 {
                     UserWrapper.Url = System.Configuration.ConfigurationManager.AppSettings["UserWebServiceUrl"];
 
@@ -316,7 +316,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
         {
             try
             {
-                using (SytaNor.Wrapper.Voip.Voip VoipWrapper = new DataAccessLayer.Outlook2007.SytaNor.Wrapper.Voip.Voip())
+                using (Utility.SytaNor.Wrapper.Voip.Voip VoipWrapper = new Utility.SytaNor.Wrapper.Voip.Voip())
                 {
                     VoipWrapper.Url = System.Configuration.ConfigurationManager.AppSettings["VoipWebServiceUrl"];
 

@@ -7,6 +7,7 @@ using System.IO;
 using Microsoft.Office.Interop.Outlook; 
 using System.Xml;
 using Recipient = SytaNor.Framework.EntitiesAndCollections.Entities.Recipient;
+using MailItem = Microsoft.Office.Interop.Outlook.MailItem;
 
 namespace SytaNor.Framework.DataAccessLayer.Outlook2007
 {
@@ -97,7 +98,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             {
                 item.DeliveryTime = DateTime.Now;
             }
-            SytaNor.Reseller.SendFAX.SendFAXWse ws = new SytaNor.Reseller.SendFAX.SendFAXWse();
+            Utility.SytaNor.Reseller.SendFAX.SendFAXWse ws = new Utility.SytaNor.Reseller.SendFAX.SendFAXWse();
 
             try
             {
@@ -467,7 +468,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
 
             for (int i = 0; i < item.Recipients.Count; i++)
             {
-                SytaNor.Reseller.SendSMS.SendSMSWse ws = new SytaNor.Reseller.SendSMS.SendSMSWse();
+                Utility.SytaNor.Reseller.SendSMS.SendSMSWse ws = new Utility.SytaNor.Reseller.SendSMS.SendSMSWse();
                 try
                 {
                     ws.Url = _resellerWebServiceUrlRoot;
@@ -573,7 +574,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
                     }
             }
 
-            SytaNor.Reseller.SendSMS.SendSMSWse ws = new SytaNor.Reseller.SendSMS.SendSMSWse();
+            Utility.SytaNor.Reseller.SendSMS.SendSMSWse ws = new Utility.SytaNor.Reseller.SendSMS.SendSMSWse();
             try
             {
                 _resellerWebServiceUrlRoot = System.Configuration.ConfigurationManager.AppSettings["ResellerLocation"];
@@ -897,7 +898,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
                 item.DeliveryTime = DateTime.Now;
             }
 
-            SytaNor.Reseller.SendLetter.SendEvteRexse ws = new SytaNor.Reseller.SendLetter.SendEvteRexse();
+            Utility.SytaNor.Reseller.SendLetter.SendEvteRexse ws = new Utility.SytaNor.Reseller.SendLetter.SendEvteRexse();
 
             try
             {
@@ -1331,7 +1332,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             for (int i = 0; i < item.Recipients.Count; i++)
             {
                 User recipient = (User)item.Recipients[i];
-                SytaNor.Reseller.SendPhone.SendPhoneWse ws = new SytaNor.Reseller.SendPhone.SendPhoneWse();
+                Utility.SytaNor.Reseller.SendPhone.SendPhoneWse ws = new Utility.SytaNor.Reseller.SendPhone.SendPhoneWse();
                 try
                 {
                     ws.Url = _resellerWebServiceUrlRoot;
@@ -1408,7 +1409,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
                 item.DeliveryTime = DateTime.Now;
             }
 
-            SytaNor.Reseller.SendPhone.SendPhoneWse ws = new SytaNor.Reseller.SendPhone.SendPhoneWse();
+            Utility.SytaNor.Reseller.SendPhone.SendPhoneWse ws = new Utility.SytaNor.Reseller.SendPhone.SendPhoneWse();
             try
             {
                 _resellerWebServiceUrlRoot = System.Configuration.ConfigurationManager.AppSettings["ResellerLocation"];

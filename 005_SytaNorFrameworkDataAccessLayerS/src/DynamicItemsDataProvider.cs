@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.Utility.Database;
+using DynamicContacsDataProvider = SytaNor.Framework.DataAccessLayer.Windows.DynamicContacsDataProvider;
 
 namespace SytaNor.Framework.DataAccessLayer.SQLite
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Configuration;
-using SytaNor.Framework.DataAccessLayer.SQLite.SytaNor.Wrapper.Users;
+using SytaNor.Framework.Utility.SytaNor.Wrapper.Users;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
-using SytaNor.Framework.DataAccessLayer.SQLite.SytaNor.Wrapper.Voip;
+using SytaNor.Framework.Utility.SytaNor.Wrapper.Voip;
 
 namespace SytaNor.Framework.DataAccessLayer.SQLite
 {
@@ -15,6 +15,19 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
   /// </summary>
   public class SenderDataProvider : ISytaNorSenderDataProvider
   {
+    /// <summary>
+    /// As in the Outlook back-end, no sender is stored here: LoadSender returns an empty Consumer
+    /// and InsertSender keeps nothing.
+    /// </summary>
+    public Consumer LoadSender()
+    {
+      return new Consumer();
+    }
+
+    public void InsertSender(Consumer sender)
+    {
+    }
+
     /// <summary>
     /// Returns a Validation that starts as valid and is set invalid with one Error for any reply
     /// other than "OK"; an exception from the service is caught and reported as ErrorOnLogin rather
@@ -298,7 +311,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 		public String CheckVoipCredit(String Username, String Password)
 		{
-      using (SytaNor.Wrapper.Voip.Voip v = new SytaNor.Wrapper.Voip.Voip())
+      using (Voip v = new Voip())
       {
         v.Url = ConfigurationManager.AppSettings["VoipWebServiceUrl"];
         return v.CheckVoipCredit(Username, Password);

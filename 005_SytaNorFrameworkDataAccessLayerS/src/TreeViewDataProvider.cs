@@ -69,7 +69,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("SaveNode", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("SaveNode", ex.ToString());
                 throw new Exception("Errore in SaveNode", ex);
             }
             return result;
@@ -97,7 +97,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("DeleteNode", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("DeleteNode", ex.ToString());
                 throw new Exception(new LocalizationManager().GetString("DeleteNode_Message1"), ex);
             }
             return result;
@@ -135,7 +135,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("GetRootNode", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("GetRootNode", ex.ToString());
                 throw new Exception(new LocalizationManager().GetString("GetRootNode_Message1"), ex);
             }
             return nodeItem;
@@ -172,7 +172,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("GetSingleNode", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("GetSingleNode", ex.ToString());
                 throw new Exception(new LocalizationManager().GetString("GetSingleNode_Message1"), ex);
             }
             return nodeItem;
@@ -214,7 +214,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("GetChildNodes", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("GetChildNodes", ex.ToString());
                 throw new Exception(new LocalizationManager().GetString("GetChildNodes_Message1"), ex);
             }
             return treeNodeCollection;
@@ -242,7 +242,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
             }
             catch (Exception ex)
             {
-                SytaNor.Framework.Utility.Log.Write("UpdateNodeDisplayName", ex.ToString());
+                global::SytaNor.Framework.Utility.Log.Write("UpdateNodeDisplayName", ex.ToString());
                 throw new Exception(new LocalizationManager().GetString("UpdateNodeDisplayName_Message1"), ex);
             }
             return result;
@@ -273,11 +273,13 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
         #region DeleteSingleNode
         //Metodo di supporto che cancella un nodo specificato
+        // The root is stored with a NULL ParentName (see SaveNode) and read back as "", so NULL and
+        // "" match alike.
         private void DeleteSingleNode(TreeNodeItem Item)
         {
             SQLiteParameter[] SQLiteSqlParams = new SQLiteParameter[2];
             String cmdText = @"DELETE FROM TreeViewData
-	WHERE ParentName = @ParentNodeName AND NodeName = @NodeName";
+	WHERE IFNULL(ParentName, '') = IFNULL(@ParentNodeName, '') AND NodeName = @NodeName";
 
             SQLiteSqlParams[0] = new SQLiteParameter("@NodeName", DbType.String, 100);
             SQLiteSqlParams[0].Value = Item.Name;

@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
-using SytaNor.Framework.EntitiesAndCollections.EntitiesAndCollectionsBase;
-using SytaNor.Framework.Utility.Utilities;
 using SytaNor.Framework.Utility;
 
 

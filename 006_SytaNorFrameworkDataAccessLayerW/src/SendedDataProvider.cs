@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.Utility.Database;
-using SytaNor.Framework.EntitiesAndCollections.DataAccessLayer;
 
 namespace SytaNor.Framework.DataAccessLayer.Windows
 {

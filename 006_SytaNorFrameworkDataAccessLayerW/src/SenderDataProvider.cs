@@ -6,6 +6,7 @@ using System.Data;
 
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using System.Configuration;
+using Wrapper = SytaNor.Framework.Utility.SytaNor.Wrapper;
 
 namespace SytaNor.Framework.DataAccessLayer.Windows
 {
@@ -339,6 +340,15 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
             }
         }
         #endregion
+
+        public Consumer LoadSender()
+        {
+            return new Consumer();
+        }
+
+        public void InsertSender(Consumer sender)
+        {
+        }
 
         #region ISytaNorSenderDataProvider Members
 

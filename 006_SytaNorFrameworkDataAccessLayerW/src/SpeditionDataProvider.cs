@@ -8,13 +8,12 @@ using Microsoft.Web.Services2.Attachments;
 using Microsoft.Web.Services2.Security;
 using Microsoft.Web.Services2.Security.Tokens;
 using Microsoft.Web.Services2.Dime;
-using SytaNor.Framework.DataAccessLayer.Windows.SytaNor.Reseller.SendFAX;
-using SytaNor.Framework.DataAccessLayer.Windows.SytaNor.Reseller.SendLetter;
-using SytaNor.Framework.DataAccessLayer.Windows.SytaNor.Reseller.SendPhone;
-using SytaNor.Framework.DataAccessLayer.Windows.SytaNor.Reseller.SendSMS;
+using SytaNor.Framework.Utility.SytaNor.Reseller.SendFAX;
+using SytaNor.Framework.Utility.SytaNor.Reseller.SendLetter;
+using SytaNor.Framework.Utility.SytaNor.Reseller.SendPhone;
+using SytaNor.Framework.Utility.SytaNor.Reseller.SendSMS;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
-using SytaNor.Framework.DataAccessLayer.Common;
 using SytaNor.Framework.Utility;
 
 namespace SytaNor.Framework.DataAccessLayer.Windows

@@ -20,7 +20,7 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
 			string TempPhoneNumber = PhoneNumber;
 			try
 			{
-				using(SytaNor.Wrapper.Voip.Voip VoipWebServ = new SytaNor.Wrapper.Voip.Voip())
+				using(Utility.SytaNor.Wrapper.Voip.Voip VoipWebServ = new Utility.SytaNor.Wrapper.Voip.Voip())
 				{
 					VoipWebServ.Url = System.Configuration.ConfigurationManager.AppSettings["VoipWebServiceUrl"];
 					VoipWebServ.Timeout = 15000;

@@ -80,4 +80,17 @@ namespace SytaNor.Framework.Utility
 	}
 
 	#endregion
+
+	public static class Common
+	{
+		/// <summary>
+		/// True when the text reads as a number in the current culture, sign included
+		/// (e.g. "+393331234567"); false for null, empty or any other text.
+		/// </summary>
+		public static bool IsNumeric(string Value)
+		{
+			double number;
+			return double.TryParse(Value, out number);
+		}
+	}
 }

@@ -110,7 +110,7 @@ namespace SytaNor.Framework.Utility
             // 32768 unattended mode
             // 16384 show offline
             // 8192 force prompt
-            success = InternetDial(IntPtr.Zero, "My Connection", (int)SytaNor.Framework.Utility.Internet.InternetDialUpOptions.INTERNET_DIAL_UNATTENDED, ref mlConnection, 0);
+            success = InternetDial(IntPtr.Zero, "My Connection", (int)global::SytaNor.Framework.Utility.Internet.InternetDialUpOptions.INTERNET_DIAL_UNATTENDED, ref mlConnection, 0);
 
             // InternetDial returns a Win32 error code, zero on success. The outcome is only
             // written to the console; nothing is returned or thrown.
@@ -142,6 +142,19 @@ namespace SytaNor.Framework.Utility
         }
 
         public static bool Connected()
+        {
+            try
+            {
+                return ConnectedWinInet();
+            }
+            catch (DllNotFoundException)
+            {
+                // Without wininet (Mono on Linux) any network interface that is up counts.
+                return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+            }
+        }
+
+        private static bool ConnectedWinInet()
         {
 
             // Evaluated left to right with short-circuit: the second host is probed only if the

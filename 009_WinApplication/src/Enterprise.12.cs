@@ -10,6 +10,7 @@ using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.EntitiesAndCollections;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
+using Entities = SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.Utility;
 using SytaNor.Clients.ExtendedControls;
 using WinApplication;

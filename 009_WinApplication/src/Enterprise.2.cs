@@ -11,7 +11,6 @@ using SytaNor.Framework.Utility;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.BusinessLogic;
-using SytaNor.Clients.ExtendedControls.Forms;
 
 namespace WinApplication
 {

@@ -8,7 +8,6 @@ using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.Utility;
 using SytaNor.Clients.ExtendedControls;
-using SytaNor.Clients.UICommons.CommonForms;
 
 namespace WinApplication
 {

@@ -56,7 +56,7 @@ namespace WinApplication
                         SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/sytanor/reseller"),
                         SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/sytanor/reseller_location"),
                         SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/sytanor/zipPassword"),
-                        SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/autoupdate") == "1" ? true : false,
+                        SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/sytanor/autoupdate") == "1" ? true : false,
                         SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/contactsfolder/name"),
                         SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/contactsfolder/id"));
 

@@ -7,7 +7,8 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
     public enum BodyFormat
     {
         HTML,
-        Text
+        Text,
+        htHTML = HTML
     }
 
     /// <summary>

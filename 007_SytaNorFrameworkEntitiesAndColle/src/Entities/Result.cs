@@ -55,7 +55,19 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			Sended, 
 			Error, 
 			Warning,
-			None
+			None,
+			// Every caller's success name is Sended, every failure name Error: a "KO" reply
+			// must fail each of their tests.
+			Done = Sended,
+			OK = Sended,
+			Successfully = Sended,
+			JobCompletedSuccessful = Sended,
+			KO = Error,
+			Ko = Error,
+			Fatal = Error,
+			NotDone = Error,
+			ErrorMessage = Error,
+			InvalidCode = Error
 		}
 	}
 }

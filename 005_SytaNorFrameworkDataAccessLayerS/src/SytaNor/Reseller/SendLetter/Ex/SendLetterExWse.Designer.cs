@@ -22,7 +22,6 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite.SytaNor.Reseller.SendLetter.E
         private bool useDefaultCredentialsSetExplicitly;
         
         public SendLetterExWse() {
-            this.Url = global::SytaNor.Framework.DataAccessLayer.SQLite.Properties.Settings.Default.SytaNor_Framework_DataAccessLayer_SQLite_SytaNor_Reseller_SendLetter_Ex_SendLetterEx;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
