@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -77,6 +78,7 @@ namespace WinApplication.Tests
                 Forms.Get<SRecipients>(form, "sRecipients1").Recipients.Add(new Recipient
                     { CompanyName = "Rossi Srl", Address = "Via Milano 2", Zip = "20100", City = "Milano", State = "MI", Country = "Italia" });
                 Forms.Set(form, "tbFirstPageText", text);
+                Forms.Get<FileAttachmentsList>(form, "fileAttachmentsList1").FileAttachmentCollection.Add(new FileAttachment("/tmp/offer.pdf"));
                 Forms.Get<ComboBox>(form, "cbStampType").SelectedIndex = 1;
                 Forms.Get<CheckBox>(form, "cbColorPrint").Checked = true;
 
@@ -89,6 +91,7 @@ namespace WinApplication.Tests
             Assert.Equal("Bianchi", read.Sender.LastName);
             Assert.Equal("Roma", read.Sender.City);
             Assert.Equal("Milano", read.Recipients.Single().City);
+            Assert.Equal("/tmp/offer.pdf", read.Attachments.Single().CompletePath);
             Assert.Equal(LetterType.Raccomandata, read.StampType);
             Assert.True(read.ColorPrint);
             Assert.True(read.OnlyFrontPrint);
@@ -128,6 +131,61 @@ namespace WinApplication.Tests
             Assert.Equal("Torino", edited.City);
             Assert.Equal("Verdi", edited.LastName);
         }
+
+        [Fact]
+        public void ContactsImportedFromASheetAreExportedAndReadBack()
+        {
+            SytaNorManager manager = new SytaNorManager();
+            TreeNodesCollection folders = Forms.ContactsFolders();
+            string name = "Import" + Guid.NewGuid().ToString("N");
+            string sheet = Path.Combine(Path.GetTempPath(), name + ".xls"), export = Path.Combine(Path.GetTempPath(), name + "-export.xls");
+            File.WriteAllText(sheet, "Name,Surname,Mobile\r\nLuca," + name + ",3331112222\r\n");
+            try
+            {
+                using (MessageBoxes boxes = new MessageBoxes())
+                using (ImportContacts form = new ImportContacts(folders, folders[0].DisplayName, Forms.Texts))
+                {
+                    form.Show();
+                    Button next = Forms.Next(Forms.Get<Wizard>(form, "ImportContactsWizard"));
+                    next.PerformClick();
+                    Forms.Set(form, "tbxContactsFileName", sheet);
+                    next.PerformClick();
+                    DataGridView grid = Forms.Get<DataGridView>(form, "ContactsGridView");
+                    string[] fields = { "FirstName", "LastName", "MobilePhone" };
+                    for (int i = 0; i < fields.Length; i++)
+                        grid.Rows[i].Cells[0].Value = fields[i];
+                    next.PerformClick();
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
+                Recipient imported = manager.LoadRecipientsByFolder("Contacts").Cast<Recipient>().Single(r => r.LastName == name);
+                Assert.Equal("Luca", imported.FirstName);
+                Assert.Equal("+393331112222", imported.PhoneMobile);
+
+                using (MessageBoxes boxes = new MessageBoxes())
+                using (ExportToExcel form = new ExportToExcel(Forms.Texts))
+                {
+                    boxes.Answer = dialog =>
+                    {
+                        TreeView tree = Forms.Get<TreeView>(dialog, "tvFolders");
+                        tree.SelectedNode = tree.Nodes.Find("Contacts", true)[0];
+                        Forms.Call(dialog, "btnOk_Click");
+                    };
+                    form.Show();
+                    Button next = Forms.Next(Forms.Get<Wizard>(form, "ExportContactsWizard"));
+                    next.PerformClick();
+                    Forms.Set(form, "tbxExportFileName", export);
+                    Forms.Call(form, "btnSelectExportFolder_Click");
+                    next.PerformClick();
+                    Assert.Contains(Forms.Texts.GetString("ExportContactsMessage3"), boxes.Texts);
+                }
+                Assert.Contains(File.ReadAllLines(export), line => line.StartsWith("Luca," + name + ",") && line.Contains("+393331112222"));
+            }
+            finally
+            {
+                File.Delete(sheet);
+                File.Delete(export);
+            }
+        }
     }
 
     /// <summary>
@@ -146,7 +204,7 @@ namespace WinApplication.Tests
             {
                 form.Show();
                 Wizard wizard = Forms.Get<Wizard>(form, "RegistrationWizard");
-                Button next = (Button)wizard.Controls.Find("buttonNext", true)[0];
+                Button next = Forms.Next(wizard);
                 next.PerformClick();
                 Forms.Get<RadioButton>(form, "RadioNotRegistered").Checked = true;
                 next.PerformClick();
@@ -225,6 +283,11 @@ namespace WinApplication.Tests
             return folders;
         }
 
+        public static Button Next(Wizard wizard)
+        {
+            return (Button)wizard.Controls.Find("buttonNext", true)[0];
+        }
+
         public static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -258,11 +321,14 @@ namespace WinApplication.Tests
 
     /// <summary>
     /// Answers each message box the forms open with Yes (OK where that is the only button), from
-    /// whatever thread opened it, and keeps its text.
+    /// whatever thread opened it, and keeps its text; other dialogs get Answer.
     /// </summary>
     internal sealed class MessageBoxes : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
+        /// <summary>Done once on each other dialog that a form opens and waits for.</summary>
+        public Action<Form> Answer;
+        private readonly HashSet<Form> _answered = new HashSet<Form>();
         private readonly Timer _timer = new Timer();
 
         public MessageBoxes()
@@ -277,6 +343,12 @@ namespace WinApplication.Tests
                         Texts.Add(text);
                     Form open = box;
                     open.BeginInvoke((MethodInvoker)delegate { open.DialogResult = DialogResult.Yes; });
+                }
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().Name != "MessageBoxForm").ToArray())
+                {
+                    Form open = dialog;
+                    if (Answer != null && _answered.Add(open))
+                        open.BeginInvoke((MethodInvoker)delegate { Answer(open); });
                 }
             };
             _timer.Start();

@@ -87,7 +87,8 @@ namespace WinApplication.Tests
         {
             SettingsManager.CheckSettings();
             string username = NewAccount();
-            Sms sms = SmsTo(_manager.LoadRecipients().Single(r => r.UserCode == SavedContact("3331234567", null).UserCode));
+            Recipient contact = SavedContact("3331234567", null);
+            Sms sms = SmsTo(_manager.LoadRecipients().Single(r => r.UserCode == contact.UserCode));
 
             Result result = _manager.Send(sms, UserAccount.Create(username, Password, "LOCAL", _reseller.BaseUrl, "zip", false, null, null));
 

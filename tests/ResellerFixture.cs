@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -25,6 +26,7 @@ namespace WinApplication.Tests
 
         public ResellerFixture()
         {
+            KeepTestConfiguration();
             string url = ConfigurationManager.AppSettings["UserWebServiceUrl"];
             int port = url != null ? new Uri(url).Port : FreePort();
             BaseUrl = "http://127.0.0.1:" + port + "/";
@@ -64,6 +66,22 @@ namespace WinApplication.Tests
                 Thread.Sleep(100);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Under Mono, the first web-service proxy reads the system.web/webServices section, and
+        /// System.Web then puts in its own configuration system, which reads the test host's config
+        /// instead of tests/app.config (a program's own exe config is not affected). This reads the
+        /// section and then puts a client configuration system back, so tests/app.config is in
+        /// force again; call it before reading app settings after a proxy has been made.
+        /// </summary>
+        public static void KeepTestConfiguration()
+        {
+            FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            object section = System.Web.Services.Configuration.WebServicesSection.Current;
+            if (field != null && client != null)
+                field.SetValue(null, Activator.CreateInstance(client, true));
         }
 
         public void Dispose()

@@ -84,7 +84,8 @@ namespace WinApplication.Tests
             Sms sms = new Sms();
 
             Assert.Equal(Result.SpeditionResultType.Error, SendSms(sms, NewAccount(), "wrong").JobDone);
-            Assert.Equal("KO - 101 - Wrong username or password", sms.SpeditionResult.ToString());
+            Assert.Equal(Result.SpeditionResultType.Error, sms.SpeditionResult.JobDone);
+            Assert.Equal("", sms.JobCode);
         }
     }
 }

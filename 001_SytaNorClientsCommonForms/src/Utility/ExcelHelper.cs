@@ -80,6 +80,18 @@ namespace SytaNor.Clients.CommonForms.Utility
         #endregion
 
         /// <summary>
+        /// Marshal.ReleaseComObject for the calls below: it releases a real COM object and leaves
+        /// alone the plain objects of the Excel stand-in, which the framework's method refuses.
+        /// </summary>
+        private static class Marshal
+        {
+            public static int ReleaseComObject(object o)
+            {
+                return System.Runtime.InteropServices.Marshal.IsComObject(o) ? System.Runtime.InteropServices.Marshal.ReleaseComObject(o) : 0;
+            }
+        }
+
+        /// <summary>
         /// Event used to timeout Excel processing
         /// </summary>
         private AutoResetEvent _evnt;
@@ -831,6 +843,10 @@ namespace SytaNor.Clients.CommonForms.Utility
         /// <param name="Caption">Caption of the Excel process</param>
         private void ForceClosingExcel(IntPtr Handle, string Caption)
         {
+            // The window and process calls below exist on Windows only; elsewhere no Excel process
+            // is left to close.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             // Clear any left over function call errors
             SetLastError(0);
             // When no handle was captured, the window is looked up by its unique caption. If

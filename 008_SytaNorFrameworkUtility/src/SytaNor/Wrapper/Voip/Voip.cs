@@ -37,7 +37,6 @@ namespace SytaNor.Framework.Utility.SytaNor.Wrapper.Voip {
         
         /// <remarks/>
         public Voip() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["VoipWebServiceUrl"];
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;
