@@ -136,11 +136,11 @@ namespace SytaNor.Clients.CommonForms
                                 {
 
                                     exportDataName = string.Empty;
-                                    // A case-insensitive match of "Rubrica" anywhere in the folder
-                                    // path selects the contact wording. Every other folder gets
-                                    // the second pair of strings. Singular or plural is picked by
-                                    // whether the count is exactly 1.
-                                    if (this._exportFolderPath.IndexOf("Rubrica", StringComparison.CurrentCultureIgnoreCase) > -1)
+                                    // A case-insensitive match of the contacts folder name anywhere
+                                    // in the folder path selects the contact wording. Every other
+                                    // folder gets the second pair of strings. Singular or plural is
+                                    // picked by whether the count is exactly 1.
+                                    if (this._exportFolderPath.IndexOf(SettingsManager.GetConfiguration("DefaultContactsFolderName"), StringComparison.CurrentCultureIgnoreCase) > -1)
                                     {
                                         if (this._exportDataCount == 1)
                                             exportDataName = this._localizationManager.GetString("ExportContactsDataName1");

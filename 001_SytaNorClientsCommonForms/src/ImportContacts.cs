@@ -698,6 +698,16 @@ namespace SytaNor.Clients.CommonForms
 			// Choosing an item hides it from the other rows' lists; items no longer chosen by any
 			// row are put back at their original position.
 			DataGridViewComboBoxCell cell = ((DataGridViewComboBoxCell)ContactsGridView.Rows[e.RowIndex].Cells[0]);
+			// Mono's combo cell keeps the chosen item's text: the value member is set in its place,
+			// which raises this event again with it.
+			foreach (ContactComboItem item in _contactsSelectItems)
+			{
+				if (item.DisplayItem != item.ValueItem && item.DisplayItem.Equals(cell.Value))
+				{
+					cell.Value = item.ValueItem;
+					return;
+				}
+			}
 
 			//seleziona il nuovo valore scelto 
 			string updatedString = cell.Value.ToString();

@@ -221,6 +221,9 @@ namespace SytaNor.Clients.CommonForms
 
         private void NewRecipientForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // The form is disposed below even when a box refused its text, so the close goes on:
+            // a refused close of a disposed dialog leaves its owner disabled under Mono.
+            e.Cancel = false;
             if (this.tbRecipient != null && this.tbCap != null && this.tbState != null)
             {
                 this.tbRecipient.Dispose();

@@ -644,6 +644,8 @@ namespace SytaNor.Clients.CommonForms
 					MessageBox.Show(_localizationManager.GetString("IsSytaNorActivationCode_ErrorMessage2") + _licenceCode
 						, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 					Application.Exit();
+					// A message box opened after Exit would swallow its quit message under Mono.
+					return false;
 				}
 			}
 			else

@@ -145,9 +145,10 @@ namespace SytaNor.Clients.CommonForms
             string oldLanguage = SettingsManager.GetSetting("settings/sytanor/language");
             RadioButton[] languages = { rbItalian, rbEnglish, rbFrench, rbSpanish };
             string language = oldLanguage;
+            // The radio button of the language in use (en-US is "English") keeps the setting as it is.
             for (int i = 0; i < _languages.Length; i++)
             {
-                if (languages[i].Checked)
+                if (languages[i].Checked && !oldLanguage.StartsWith(_languages[i].Substring(0, 2), StringComparison.OrdinalIgnoreCase))
                     language = _languages[i];
             }
 

@@ -540,10 +540,11 @@ namespace SytaNor.Clients.CommonForms
             
             if (res == DialogResult.Yes)
             {
-                this.DialogResult = DialogResult.Cancel;
                 // Required is switched off before closing so that the required check on the sender
-                // box does not stop a form the user chose to cancel.
+                // box does not stop a form the user chose to cancel. Mono closes the dialog as soon
+                // as DialogResult is set, and closing disposes tbFrom.
                 tbFrom.Required = false;
+                this.DialogResult = DialogResult.Cancel;
                 this.Close();
             }
         }

@@ -114,7 +114,8 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 		}
 
 		/// <summary>
-		/// Inserts one row per recipient: the first gets the given code, the others new ones. Each
+		/// Inserts one row per recipient: the first gets the given code (a new one when it is empty,
+		/// as for a message for chosen contacts, which the forms save as an update), the others new ones. Each
 		/// insert runs on its own, as in 006, so a failure part-way leaves the earlier rows queued.
 		/// </summary>
 		private Result Insert(string table, string codeColumn, string[] columns, RecipientCollection recipients, string code,
@@ -127,6 +128,8 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 				string commandText = "INSERT INTO " + table + " (" + string.Join(", ", names) + ") VALUES (@" + string.Join(", @", names) + ")";
 				if (string.IsNullOrEmpty(localCode))
 					localCode = Guid.NewGuid().ToString();
+				if (string.IsNullOrEmpty(code))
+					code = Guid.NewGuid().ToString();
 
 				foreach (Recipient r in recipients)
 				{

@@ -285,10 +285,9 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 						currentLetter.Recipients.Add(currentRecipient);
 						currentLetter.OnlyFrontPrint = dr.GetBoolean(17);
 						currentLetter.ColorPrint = dr.GetBoolean(18);
-						// This comparison is case-sensitive, unlike GetSentLetter(code) and
-						// FindSentLetter, which lower-case first. Any text not listed reads as
-						// Priority.
-						switch(dr.GetString(19)) 
+						// Matching is case-insensitive, as in GetSentLetter(code) and
+						// FindSentLetter. Any text not listed reads as Priority.
+						switch(dr.GetString(19).ToLower()) 
 						{
 							case "prioritaria": currentLetter.StampType = LetterType.Priority; break;
 							case "raccomandata": currentLetter.StampType = LetterType.Registered; break;

@@ -37,7 +37,8 @@ namespace SytaNor.Framework.Utility
         /// </summary>
         public LocalizationManager(Assembly ResourceAssembly, bool FirstStart)
         {
-            _resourceManager = new ResourceManager(ResourceBaseName, ResourceAssembly);
+            // A host without an entry assembly (Outlook, a test runner) gets the program's texts.
+            _resourceManager = new ResourceManager(ResourceBaseName, ResourceAssembly ?? ProgramAssembly());
 
             try
             {

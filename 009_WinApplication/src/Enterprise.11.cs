@@ -79,7 +79,7 @@ namespace WinApplication
                     sortColumnName = "HasFaxNumber";
                     break;
                 case 8:
-                    sortColumnName = "HasMmsNumber";
+                    sortColumnName = "HasMmsPhone";
                     break;
                 case 9:
                     sortColumnName = "HasValidAddress";

@@ -341,6 +341,9 @@ namespace WinApplication
             CreateTreeNode();
             // Captions need the nodes that CreateTreeNode has just built.
             SetNodesCaption();
+            // The handlers read tvFolders.SelectedNode; Windows' tree selects its first node when
+            // it gets the focus at start, Mono's does not.
+            tvFolders.SelectedNode = tvFolders.Nodes["Root"];
 
             // Localization
             condividiRubricaToolStripMenuItem.Text = _localizationManager.GetString("InviaLetteraToolStrip_Text");

@@ -240,6 +240,9 @@ namespace WinApplication
                 // rows just sent.
                 dgvQueuedMessages.Rows.RemoveAt(row.Index);
             }
+            // Mono removes the wrong row of a data-bound grid and keeps its table row, so the
+            // folder is read again from the queue.
+            UpgradeTable();
 
             Font f = null;
             // The folder node stays bold while the grid still has rows and goes regular once it is

@@ -290,7 +290,8 @@ namespace Reseller
             if (recipients == 0)
                 return Output(errorRoot, "Error", "No recipients");
             XmlNodeList files = message.SelectNodes("/soap:Envelope/soap:Header/dime:Attachments/dime:Attachment", names);
-            if (files.Count == 0 && (service.StartsWith("sendfax") || service.StartsWith("sendletter")))
+            bool firstPage = args.ContainsKey("FirstPageText") && args["FirstPageText"].InnerText.Trim().Length > 0;
+            if (files.Count == 0 && (service.StartsWith("sendfax") || (service.StartsWith("sendletter") && !firstPage)))
                 return Output(errorRoot, "Error", "No document attached");
             decimal price = recipients * Prices[service];
             if (account.Credit < price)

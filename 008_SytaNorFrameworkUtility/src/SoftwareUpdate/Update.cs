@@ -44,11 +44,19 @@ namespace SytaNor.Framework.Utility.SoftwareUpdate
         }
 
         /// <summary>
-        /// Opens the download address of the newest version.
+        /// Opens the download address of the newest version in the system's web browser; without
+        /// one (no program opens the address) it is only written to the log.
         /// </summary>
         public void DoUpdate()
         {
-            Process.Start(_downloadUrl);
+            try
+            {
+                Process.Start(_downloadUrl);
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                Log.Write("DoUpdate", _downloadUrl + ": " + ex.Message);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,125 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using CristiPotlog.Controls;
+using SytaNor.Clients.CommonForms;
+using SytaNor.Framework.BusinessLogic;
+using SytaNor.Framework.EntitiesAndCollections.Entities;
+using SytaNor.Framework.Utility;
+
+namespace WinApplication.Tests
+{
+    /// <summary>
+    /// The program's start as Program.Main joins it, for the tests of the jobs behind it: the
+    /// first-start set-up and the account from the settings, an account registered through the
+    /// registration wizard's own code, and the main window. Registered() needs the reseller
+    /// stand-in: call it from a test of the "Reseller" collection.
+    /// </summary>
+    internal static class ProgramStart
+    {
+        private static readonly Assembly Program = typeof(Enterprise).Assembly;
+        private static LocalizationManager _texts;
+        private static string _username;
+
+        /// <summary>The program's texts (WinApplication.resx), as Main makes them.</summary>
+        public static LocalizationManager Texts
+        {
+            get { return _texts ?? (_texts = new LocalizationManager(Program)); }
+        }
+
+        /// <summary>
+        /// Main's start path, in "/" as the README's start command runs it: the profile folder and
+        /// database copy, the settings file, the database upgrade, and the account built from the
+        /// settings (reloaded when it is not empty).
+        /// </summary>
+        public static UserAccount StartAsMain()
+        {
+            Environment.CurrentDirectory = "/";
+            Program.GetType("WinApplication.Program", true).GetMethod("CheckForOlderInstalls", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            SettingsManager.CheckSettings();
+            new SytaNorManager().UpgradeDatabase();
+            UserAccount account = UserAccount.Create(
+                SettingsManager.GetSetting("settings/sytanor/username"),
+                SettingsManager.GetSetting("settings/sytanor/password"),
+                SettingsManager.GetSetting("settings/sytanor/reseller"),
+                SettingsManager.GetSetting("settings/sytanor/reseller_location"),
+                SettingsManager.GetSetting("settings/sytanor/zipPassword"),
+                SettingsManager.GetSetting("settings/sytanor/autoupdate") == "1",
+                SettingsManager.GetSetting("settings/contactsfolder/name"),
+                SettingsManager.GetSetting("settings/contactsfolder/id"));
+            if (!account.Empty)
+                AccountManager.ReloadAccount(account);
+            return account;
+        }
+
+        /// <summary>
+        /// An account registered at the stand-in through the wizard's new-account page (once per
+        /// test run; the licence check that follows refuses, as it must), written into the settings
+        /// by the wizard's own Finish handler, then the start as Main runs it. The settings file
+        /// keeps the account: a test class that calls it puts the file back after (as StartTests does).
+        /// </summary>
+        public static UserAccount Registered()
+        {
+            StartAsMain();
+            if (_username == null)
+                using (MessageBoxes boxes = new MessageBoxes())
+                using (RegistrationForm form = new RegistrationForm(UserAccount.Create("", "", "", "", "", false, "", ""), Texts))
+                {
+                    form.Show();
+                    string user = "start" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+                    Wizard wizard = Forms.Get<Wizard>(form, "RegistrationWizard");
+                    Button next = Forms.Next(wizard);
+                    next.PerformClick();
+                    Forms.Get<RadioButton>(form, "RadioNotRegistered").Checked = true;
+                    next.PerformClick();
+                    Forms.Set(form, "NewAccount_tbxUsername", user);
+                    Forms.Set(form, "NewAccount_tbxPassword", "secret");
+                    Forms.Set(form, "NewAccount_tbxConfirmPassword", "secret");
+                    Forms.Set(form, "NewAccount_tbxFirstName", "Mario");
+                    Forms.Set(form, "NewAccount_tbxLastName", "Rossi");
+                    Forms.Set(form, "NewAccount_tbxAddress", "Via Roma 1");
+                    Forms.Set(form, "NewAccount_tbxCity", "Roma");
+                    Forms.Set(form, "NewAccount_cmbState", "RM");
+                    Forms.Set(form, "NewAccount_tbxZip", "00100");
+                    Forms.Set(form, "NewAccount_tbxMobile", "+393331234567");
+                    Forms.Get<ComboBox>(form, "NewAccount_cmbCountry").SelectedIndex = 0;
+                    Forms.Get<CheckBox>(form, "NewAccount_cbxIagree").Checked = true;
+                    next.PerformClick();
+                    _username = user;
+                    // The refused licence check ends the program (Application.Exit); pumping takes
+                    // that pending exit here, so the next message loop runs.
+                    Pump(100);
+                }
+            using (RegistrationForm form = new RegistrationForm(UserAccount.Create("", "", "", "", "", false, "", ""), Texts))
+            {
+                // Behind the licence check: the wizard's Finish, as for a new account.
+                form.Show();
+                form.GetType().GetField("NewAccount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                Forms.Set(form, "NewAccount_tbxUsername", _username);
+                Forms.Set(form, "NewAccount_tbxPassword", "secret");
+                Forms.Call(form, "RegistrationWizard_Finish");
+            }
+            return StartAsMain();
+        }
+
+        /// <summary>The main window as Main builds it for the account, shown, its messages pumped.</summary>
+        public static Enterprise MainWindow(UserAccount account)
+        {
+            Enterprise window = new Enterprise(account, new LocalizationManager(Program, account.Empty));
+            window.Show();
+            Pump(300);
+            return window;
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            while (DateTime.Now < end);
+        }
+    }
+}
