@@ -23,7 +23,7 @@ namespace WinApplication.Tests
     /// and driven through their controls and handlers (under xvfb), on the SQLite back-end.
     /// </summary>
     [Collection("Database")]
-    public class CommonFormsTests
+    public class CommonFormsTests : ProgramTest
     {
         public CommonFormsTests()
         {
@@ -81,6 +81,7 @@ namespace WinApplication.Tests
                 Forms.Get<FileAttachmentsList>(form, "fileAttachmentsList1").FileAttachmentCollection.Add(new FileAttachment("/tmp/offer.pdf"));
                 Forms.Get<ComboBox>(form, "cbStampType").SelectedIndex = 1;
                 Forms.Get<CheckBox>(form, "cbColorPrint").Checked = true;
+                Forms.Get<CheckBox>(form, "cbFrontAndBackPrint").Checked = false;
 
                 Forms.Run(form, "btnEnqueue_Click", "LetterBackgroundWorker");
 
@@ -193,7 +194,7 @@ namespace WinApplication.Tests
     /// licence check that follows refuses, so the wizard stays on the new-account page.
     /// </summary>
     [Collection("Reseller")]
-    public class CommonFormsRegistrationTests
+    public class CommonFormsRegistrationTests : ProgramTest
     {
         [Fact]
         public void RegistrationStopsAtTheLicenceCheck()

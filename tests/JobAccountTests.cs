@@ -22,13 +22,8 @@ namespace WinApplication.Tests
     /// it): Process.Start of one throws Win32Exception, which the jobs that open a page end on.
     /// </summary>
     [Collection("Reseller")]
-    public class JobAccountTests
+    public class JobAccountTests : ProgramTest
     {
-        public JobAccountTests()
-        {
-            ResellerFixture.KeepTestConfiguration();
-        }
-
         private static string Text(string key)
         {
             return ProgramStart.Texts.GetString(key);
@@ -66,8 +61,6 @@ namespace WinApplication.Tests
                 Assert.Equal(2, boxes.Texts.Count);
                 Assert.StartsWith(Text("IsSytaNorActivationCode_ErrorMessage2"), boxes.Texts.Last());
             }
-            // The program exits here (Application.Exit): its quit message is taken off the queue.
-            ProgramStart.Pump(100);
         }
 
         [Fact]
@@ -101,10 +94,6 @@ namespace WinApplication.Tests
                 Assert.StartsWith(Text("ipClient_CallEnded_Message1"), info.Text);
                 Assert.True(Forms.Get<ToolStripItem>(voip, "btnChiama").Available);
                 Assert.False(Forms.Get<ToolStripItem>(voip, "btnAggancia").Available);
-                // The one VoIP window hides on Close and, under Mono, cancels Application.Exit when
-                // it comes first among the open forms: the next test gets a new one.
-                voip.Dispose();
-                typeof(VoipForm).GetField("_formInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             }
         }
 
@@ -149,7 +138,6 @@ namespace WinApplication.Tests
         public void SettingsSavedInTheFormReachTheAccount()
         {
             UserAccount account = ProgramStart.Registered();
-            string from = account.SMSSenderAccount.From;
             using (MessageBoxes boxes = new MessageBoxes())
             using (Enterprise window = ProgramStart.MainWindow(account))
             {
@@ -163,7 +151,6 @@ namespace WinApplication.Tests
                 Assert.Equal(Text("Settings_Form_bntSave_Message1"), boxes.Texts.Single());
                 Assert.Equal("+393339999999", account.SMSSenderAccount.From);
                 Assert.Equal("+393339999999", SettingsManager.GetSetting("settings/sms/smsfrom"));
-                SettingsManager.SetSetting("settings/sms/smsfrom", from);
             }
         }
 
@@ -189,24 +176,14 @@ namespace WinApplication.Tests
         public void UpdateCheckAtStartAsksOnlyForANewerVersion()
         {
             UserAccount account = ProgramStart.Registered();
-            string autoUpdate = SettingsManager.GetSetting("settings/sytanor/autoupdate");
             SettingsManager.SetSetting("settings/sytanor/autoupdate", "1");
+            // The stand-in publishes 1.0.0.0, the program's own version.
             using (MessageBoxes boxes = new MessageBoxes())
+            using (Enterprise window = ProgramStart.MainWindow(account))
             {
-                try
-                {
-                    // The stand-in publishes 1.0.0.0, the program's own version.
-                    using (Enterprise window = ProgramStart.MainWindow(account))
-                    {
-                        Assert.Empty(boxes.Texts);
-                        window.GetType().GetMethod("CheckForUpdates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { "0.9" });
-                        Assert.Equal(Text("CheckForUpdates_NewUpdateFound"), boxes.Texts.Single());
-                    }
-                }
-                finally
-                {
-                    SettingsManager.SetSetting("settings/sytanor/autoupdate", autoUpdate);
-                }
+                Assert.Empty(boxes.Texts);
+                window.GetType().GetMethod("CheckForUpdates", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { "0.9" });
+                Assert.Equal(Text("CheckForUpdates_NewUpdateFound"), boxes.Texts.Single());
             }
         }
 

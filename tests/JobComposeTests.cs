@@ -20,7 +20,7 @@ namespace WinApplication.Tests
     /// the stand-in (1 euro of credit) behind the licence check.
     /// </summary>
     [Collection("Reseller")]
-    public class JobComposeTests
+    public class JobComposeTests : ProgramTest
     {
         private readonly ResellerFixture _reseller;
         private readonly SytaNorManager _manager = new SytaNorManager();
@@ -30,7 +30,6 @@ namespace WinApplication.Tests
         public JobComposeTests(ResellerFixture reseller)
         {
             _reseller = reseller;
-            ResellerFixture.KeepTestConfiguration();
             Forms.Start();
         }
 
@@ -198,12 +197,9 @@ namespace WinApplication.Tests
             if (_account == null)
                 _account = Account();
             Form opened = null;
-            using (Timer limit = new Timer { Interval = 60000, Enabled = true })
             using (MessageBoxes boxes = new MessageBoxes())
             using (Enterprise window = ProgramStart.MainWindow(_account))
             {
-                // A dialog still open after a minute is cancelled, so that a failing job fails.
-                limit.Tick += delegate { if (opened != null && !opened.IsDisposed) opened.DialogResult = DialogResult.Cancel; };
                 boxes.Answer = form => compose(opened = form);
                 Forms.Call(window, handler);
                 Assert.NotNull(opened);

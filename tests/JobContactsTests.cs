@@ -18,15 +18,10 @@ namespace WinApplication.Tests
     /// as Program starts it behind the licence check, driven through its own menu handlers.
     /// </summary>
     [Collection("Reseller")]
-    public class JobContactsTests
+    public class JobContactsTests : ProgramTest
     {
         private readonly SytaNorManager _manager = new SytaNorManager();
         private readonly string _tag = "J" + Guid.NewGuid().ToString("N").Substring(0, 10);
-
-        public JobContactsTests()
-        {
-            ResellerFixture.KeepTestConfiguration();
-        }
 
         [Fact]
         public void ContactsAreAddedEditedSortedAndDeletedInTheGrid()
@@ -236,9 +231,7 @@ namespace WinApplication.Tests
         {
             Forms.Get<ToolStripTextBox>(window, "_searchTextBox").Text = text;
             ProgramStart.Pump(200);
-            while (Forms.Get<System.ComponentModel.BackgroundWorker>(window, "SpeditionWorker").IsBusy)
-                ProgramStart.Pump(50);
-            ProgramStart.Pump(200);
+            ProgramStart.PumpWhile(() => Forms.Get<System.ComponentModel.BackgroundWorker>(window, "SpeditionWorker").IsBusy, 200);
             return grid.RowCount > 0 ? Convert.ToString(grid[column, 0].Value) : null;
         }
 

@@ -20,14 +20,9 @@ namespace WinApplication.Tests
     /// builds them.
     /// </summary>
     [Collection("Reseller")]
-    public class JobMessagesTests
+    public class JobMessagesTests : ProgramTest
     {
         private readonly SytaNorManager _manager = new SytaNorManager();
-
-        public JobMessagesTests()
-        {
-            ResellerFixture.KeepTestConfiguration();
-        }
 
         [Fact]
         public void FoldersListEachChannelWithPreviewAndSummaries()
@@ -219,10 +214,7 @@ namespace WinApplication.Tests
         {
             BackgroundWorker worker = Forms.Get<BackgroundWorker>(window, "SpeditionWorker");
             Forms.Call(window, handler);
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (worker.IsBusy && DateTime.Now < end)
-                ProgramStart.Pump(20);
-            ProgramStart.Pump(200);
+            ProgramStart.PumpWhile(() => worker.IsBusy, 200);
         }
     }
 }

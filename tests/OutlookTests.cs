@@ -9,10 +9,6 @@ using SytaNor.Framework.Utility;
 using Xunit;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
-// Sending through the Outlook back-end reads and writes the user's settings file, which UtilityTests
-// take away and put back: the test collections run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace WinApplication.Tests
 {
     /// <summary>

@@ -1,19 +1,73 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CristiPotlog.Controls;
+using Xunit;
 using SytaNor.Clients.CommonForms;
 using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.Utility;
 
+// The tests share one process, settings file, database and reseller stand-in, and drive windows
+// on one thread: the test collections run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WinApplication.Tests
 {
+    /// <summary>
+    /// A test of the program's code in the process that the other tests share. It starts as the
+    /// program's own process would (tests/app.config in force, in "/", the shared status at rest,
+    /// no exit pending from a refused licence check); past Limit a timer throws out of the message
+    /// loop the test waits in (a dialog's, or a modal loop whose dialog Mono has already disposed),
+    /// so that a hang fails the test; at the end it closes the windows left open, drops the one
+    /// VoIP window and puts back the settings file it found.
+    /// </summary>
+    public abstract class ProgramTest : IDisposable
+    {
+        private static readonly TimeSpan Limit = TimeSpan.FromSeconds(60);
+        private readonly string _settingsFile = Path.Combine(SettingsManager.GetSettingsDirectory(), ConfigurationManager.AppSettings["ResourcesFile"]);
+        private readonly string _settings;
+        private readonly DateTime _end = DateTime.Now + Limit;
+        private readonly Timer _guard = new Timer { Interval = 500 };
+
+        protected ProgramTest()
+        {
+            ResellerFixture.KeepTestConfiguration();
+            Environment.CurrentDirectory = "/";
+            ProgramStart.Pump(100);
+            SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Free;
+            SytaNorManagerStatus.SytanorContactsSearchMode = SytaNorManagerStatus.CurrentSearchMode.Standard;
+            SytaNorManagerStatus.SortMode = SytaNorManagerStatus.RecipientSortMode.Ascending;
+            _settings = File.Exists(_settingsFile) ? File.ReadAllText(_settingsFile) : null;
+            _guard.Tick += delegate
+            {
+                if (DateTime.Now > _end)
+                    throw new TimeoutException("The test still ran after " + Limit.TotalSeconds + " s.");
+            };
+            _guard.Start();
+        }
+
+        public void Dispose()
+        {
+            _guard.Dispose();
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                form.Dispose();
+            typeof(VoipForm).GetField("_formInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            if (_settings == null)
+                File.Delete(_settingsFile);
+            else
+                File.WriteAllText(_settingsFile, _settings);
+        }
+    }
+
     /// <summary>
     /// The program's start as Program.Main joins it, for the tests of the jobs behind it: the
     /// first-start set-up and the account from the settings, an account registered through the
     /// registration wizard's own code, and the main window. Registered() needs the reseller
-    /// stand-in: call it from a test of the "Reseller" collection.
+    /// stand-in: call it from a test of the "Reseller" collection, a ProgramTest.
     /// </summary>
     internal static class ProgramStart
     {
@@ -56,7 +110,7 @@ namespace WinApplication.Tests
         /// An account registered at the stand-in through the wizard's new-account page (once per
         /// test run; the licence check that follows refuses, as it must), written into the settings
         /// by the wizard's own Finish handler, then the start as Main runs it. The settings file
-        /// keeps the account: a test class that calls it puts the file back after (as StartTests does).
+        /// keeps the account until ProgramTest puts the file back.
         /// </summary>
         public static UserAccount Registered()
         {
@@ -120,6 +174,15 @@ namespace WinApplication.Tests
                 System.Threading.Thread.Sleep(10);
             }
             while (DateTime.Now < end);
+        }
+
+        /// <summary>Pumps messages while busy holds, for a minute at most, then for the milliseconds given.</summary>
+        public static void PumpWhile(Func<bool> busy, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMinutes(1);
+            while (busy() && DateTime.Now < end)
+                Pump(20);
+            Pump(milliseconds);
         }
     }
 }

@@ -14,35 +14,19 @@ namespace WinApplication.Tests
 {
     /// <summary>
     /// The program's start (job 1): Program.Main itself runs, and a timer inside its message loop
-    /// looks at the windows it opened and then closes them. The settings file that a registration
-    /// writes is put back as it was after each test.
+    /// looks at the windows it opened and then closes them.
     /// </summary>
     [Collection("Reseller")]
-    public class StartTests : IDisposable
+    public class StartTests : ProgramTest
     {
         private static readonly string Profile = SettingsManager.GetSettingsDirectory().Replace('\\', '/');
-        private readonly string _settingsFile, _settings;
-
-        public StartTests()
-        {
-            // Main reads tests/app.config (see ResellerFixture.KeepTestConfiguration).
-            ResellerFixture.KeepTestConfiguration();
-            _settingsFile = Path.Combine(Profile, ConfigurationManager.AppSettings["ResourcesFile"]);
-            _settings = File.Exists(_settingsFile) ? File.ReadAllText(_settingsFile) : null;
-        }
-
-        public void Dispose()
-        {
-            if (_settings == null)
-                File.Delete(_settingsFile);
-            else
-                File.WriteAllText(_settingsFile, _settings);
-        }
+        private readonly string _settingsFile = Path.Combine(Profile, ConfigurationManager.AppSettings["ResourcesFile"]);
 
         [Fact]
         public void FirstStartSetsUpTheProfileAndOpensTheWizardBesideTheMainWindow()
         {
             string kept = Profile + ".kept";
+            Directory.CreateDirectory(Profile);
             Directory.Move(Profile, kept);
             try
             {
@@ -71,6 +55,7 @@ namespace WinApplication.Tests
         public void StartTakesOverTheFolderOfAnOlderInstall()
         {
             string kept = Profile + ".kept", older = Path.Combine(Path.GetDirectoryName(Profile), "SytaNor Enterprise");
+            Directory.CreateDirectory(Profile);
             Directory.Move(Profile, kept);
             Directory.CreateDirectory(older);
             File.WriteAllText(Path.Combine(older, "Log.txt"), "older");
@@ -120,9 +105,6 @@ namespace WinApplication.Tests
         /// </summary>
         private static Form[] RunMain(Action<Enterprise> look)
         {
-            Environment.CurrentDirectory = "/";
-            // Takes an exit still pending from an earlier test (see ProgramStart.Registered).
-            ProgramStart.Pump(100);
             Form[] open = null;
             Exception failed = null;
             using (MessageBoxes boxes = new MessageBoxes())

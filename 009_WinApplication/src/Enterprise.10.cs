@@ -516,7 +516,7 @@ namespace WinApplication
             }
             else if (e.ColumnIndex == 8)
             {
-              if (_allRecipientsSorted[e.RowIndex].HasMmsPhone)
+              if (_allRecipients[e.RowIndex].HasMmsPhone)
                 e.Value = _imageListRecipients.Images["mms_mini_true"];
               else
                 e.Value = _imageListRecipients.Images["mms_mini_false"];
