@@ -78,6 +78,8 @@ namespace WinApplication.Tests
         public void StartWithARegisteredAccountShowsTheContactsFromTheDatabase()
         {
             UserAccount registered = ProgramStart.Registered();
+            // In a new database the first window makes the default folder tree, which empties its folders.
+            ProgramStart.MainWindow(registered).Dispose();
             string last = "Start" + Guid.NewGuid().ToString("N");
             SytaNorManager manager = new SytaNorManager();
             foreach (string first in new[] { "Anna", "Bruno" })
