@@ -176,6 +176,7 @@ namespace WinApplication.Tests
             {
                 DataGridView contacts = Open(window, "Contacts");
                 Assert.Equal("Dario" + _tag, Search(window, "Dario" + _tag, contacts, 2));
+                Assert.Equal(1, contacts.RowCount);
                 Search(window, "", contacts, 2);
                 Forms.Call(window, "avanzataToolStripMenuItem_Click");
                 try

@@ -175,23 +175,21 @@ namespace WinApplication.Tests
             Sms sms = new Sms();
             sms.Sender.From = "Info";
             sms.Quality = SMSType.Normal;
-            sms.Message = "Sent from the queue";
-            Recipient recipient = new Recipient();
-            recipient.PhoneMobile = "+393331234567";
-            sms.Recipients.Add(recipient);
+            sms.Message = "Sent from the queue " + consumer.Username;
+            foreach (string mobile in new[] { "+393331234567", "+393337654321" })
+                sms.Recipients.Add(new Recipient { PhoneMobile = mobile });
             Assert.Equal(Result.SpeditionResultType.Sended, manager.SendToQueue(sms).JobDone);
-            string code = manager.GetQueuedSMS().Single(s => s.LocalCode == sms.LocalCode).SMSCode;
+            // Each recipient is queued, sent and kept as its own row, with its own code.
+            foreach (Sms queued in manager.GetQueuedSMS().Where(s => s.LocalCode == sms.LocalCode).ToArray())
+                Assert.Equal(Result.SpeditionResultType.Sended, manager.Send(queued.SMSCode, MessageType.SMS, account).JobDone);
+            Assert.DoesNotContain(manager.GetQueuedSMS(), s => s.LocalCode == sms.LocalCode);
+            Sms[] rows = manager.GetSentSMS().Where(s => s.Message == sms.Message).ToArray();
+            Assert.Equal(new[] { "+393331234567", "+393337654321" }, rows.Select(s => manager.GetSentSMS(s.SMSCode).Recipients[0].PhoneMobile).OrderBy(m => m));
+            Assert.False(string.IsNullOrEmpty(manager.GetSentSMS(rows[0].SMSCode).JobCode));
 
-            Assert.Equal(Result.SpeditionResultType.Sended, manager.Send(code, MessageType.SMS, account).JobDone);
-            Assert.Null(manager.GetQueuedSMS(code));
-            Sms sent = manager.GetSentSMS(code);
-            Assert.Equal("Sent from the queue", sent.Message);
-            Assert.Equal("+393331234567", sent.Recipients[0].PhoneMobile);
-            Assert.False(string.IsNullOrEmpty(sent.JobCode));
-            Assert.Contains(manager.GetSentSMS(), s => s.SMSCode == code);
-
-            manager.DeleteSentSMS(code);
-            Assert.Null(manager.GetSentSMS(code));
+            manager.DeleteSentSMS(rows[0].SMSCode);
+            Assert.Null(manager.GetSentSMS(rows[0].SMSCode));
+            Assert.NotNull(manager.GetSentSMS(rows[1].SMSCode));
         }
     }
 }

@@ -784,9 +784,9 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 				SQLiteParameter[] parameters = new SQLiteParameter[11];
 
-				// One SentSMS row is written per recipient. All rows share LocalCode and the
-				// item's own SMSCode (parameter 6), the code the sent message is found and
-				// deleted by.
+				// One SentSMS row is written per recipient. All rows share LocalCode, but each one
+				// gets its own fresh CodiceSMS from parameter 6, so a single recipient's row can
+				// be looked up or deleted on its own.
 				foreach (Recipient currentRecipient in item.Recipients) 
 				{
 					// SMSCode and LocalCode are filled in only when blank, and only on the first
@@ -819,7 +819,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 					parameters[5] = new SQLiteParameter("@DeliveryTime", DbType.DateTime);
 					parameters[5].Value = item.DeliveryTime;
 					parameters[6] = new SQLiteParameter("@CodiceSMS", DbType.String, 50);
-					parameters[6].Value = item.SMSCode;
+					parameters[6].Value = Guid.NewGuid().ToString();
 					parameters[7] = new SQLiteParameter("@CodiceSpedizione", DbType.String, 50);
 					parameters[7].Value = item.LocalCode;
 					parameters[8] = new SQLiteParameter("@CodiceSpedizioneSytaNor", DbType.String, 50);
@@ -909,9 +909,9 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 					parameters[5] = new SQLiteParameter("@DeliveryTime", DbType.DateTime);
 					parameters[5].Value = item.DeliveryTime;
 					parameters[6] = new SQLiteParameter("@CodiceFAX", DbType.String, 50);
-					// Every row keeps item.FaxCode, the code the sent fax is found and deleted by;
-					// the queue delete below uses it too.
-					parameters[6].Value = item.FaxCode;
+					// Every row gets a new CodiceFAX regardless of item.FaxCode. The queue delete
+					// below uses item.FaxCode.
+					parameters[6].Value = Guid.NewGuid().ToString();
 					parameters[7] = new SQLiteParameter("@CodiceSpedizione", DbType.String, 50);
 					parameters[7].Value = item.LocalCode;
 					parameters[8] = new SQLiteParameter("@CodiceSpedizioneSytaNor", DbType.String, 50);
@@ -1032,9 +1032,9 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 					parameters[22] = new SQLiteParameter("@DeliveryTime", DbType.DateTime);
 					parameters[22].Value = item.DeliveryTime;
 					parameters[23] = new SQLiteParameter("@CodiceLettera", DbType.String, 50);
-					// Each row keeps item.LetterCode, which the queue delete matches on
-					// too.
-					parameters[23].Value = item.LetterCode;
+					// Each row gets its own CodiceLettera. The queue delete matches on
+					// item.LetterCode.
+					parameters[23].Value = Guid.NewGuid().ToString();
 					parameters[24] = new SQLiteParameter("@CodiceSpedizione", DbType.String, 50);
 					parameters[24].Value = item.LocalCode;
 					parameters[25] = new SQLiteParameter("@CodiceSpedizioneSytaNor", DbType.String, 50);
@@ -1113,9 +1113,9 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 					parameters[3] = new SQLiteParameter("@Inviato", DbType.DateTime);
 					parameters[3].Value = DateTime.Now;
 					parameters[4] = new SQLiteParameter("@CodicePhone", DbType.String, 50);
-					// Each recipient row keeps item.VoiceCode, which the queue delete below uses
-					// too.
-					parameters[4].Value = item.VoiceCode;
+					// Each recipient row gets its own CodicePhone. The queue delete below uses
+					// item.VoiceCode.
+					parameters[4].Value = Guid.NewGuid().ToString();
 					parameters[5] = new SQLiteParameter("@CodiceSpedizione", DbType.String, 50);
 					parameters[5].Value = item.LocalCode;
 					parameters[6] = new SQLiteParameter("@CodiceSpedizioneSytaNor", DbType.String, 50);
@@ -1179,14 +1179,11 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 				}
 				SQLiteParameter[] parameters = new SQLiteParameter[12];
 
-				// As in the other inserts, a blank MmsCode is filled in, and every row keeps it:
-				// the sent MMS is found and deleted by it, and the queue delete uses it too.
+				// Unlike the other inserts, MmsCode and LocalCode are not generated here when
+				// blank. Rows still get a fresh codicemms each, and the queue delete uses whatever
+				// MmsCode holds.
 				foreach (Recipient currentRecipient in item.Recipients) 
 				{
-					if(string.IsNullOrEmpty(item.MmsCode)) 
-					{
-						item.MmsCode = Guid.NewGuid().ToString();
-					}
 					parameters[0] = new SQLiteParameter("@destinatario", DbType.String, 20);
 					parameters[0].Value = currentRecipient.PhoneMobile;
 					parameters[1] = new SQLiteParameter("@oggetto", DbType.String,25);
@@ -1198,7 +1195,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 					parameters[4] = new SQLiteParameter("@imagefiles", DbType.String);
 					parameters[4].Value = imgs;
 					parameters[5] = new SQLiteParameter("@codicemms", DbType.String, 50);
-					parameters[5].Value = item.MmsCode;
+					parameters[5].Value = Guid.NewGuid().ToString();
 					parameters[6] = new SQLiteParameter("@codicespedizione", DbType.String, 50);
 					parameters[6].Value = item.LocalCode;
 					parameters[7] = new SQLiteParameter("@inviato", DbType.DateTime);

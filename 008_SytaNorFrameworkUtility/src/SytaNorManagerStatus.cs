@@ -35,7 +35,7 @@ namespace SytaNor.Framework.Utility
             STATUS_WAIT,
             STATUS_UPGRADE_TABLE,
             Contatti,
-            Found,
+            Found = Contatti,
             RecipientsSort,
             Table,
             Local,
