@@ -203,27 +203,11 @@ namespace WinApplication.Tests
             using (MessageBoxes boxes = new MessageBoxes())
             using (RegistrationForm form = new RegistrationForm(UserAccount.Create("", "", "", "", "", false, "", ""), Forms.Texts))
             {
-                form.Show();
+                Button next = Forms.WizardPage(form, "RadioNotRegistered");
                 Wizard wizard = Forms.Get<Wizard>(form, "RegistrationWizard");
-                Button next = Forms.Next(wizard);
-                next.PerformClick();
-                Forms.Get<RadioButton>(form, "RadioNotRegistered").Checked = true;
-                next.PerformClick();
                 Assert.Same(Forms.Get<WizardPage>(form, "NewAccount_Page"), wizard.SelectedPage);
 
-                string user = "forms" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-                Forms.Set(form, "NewAccount_tbxUsername", user);
-                Forms.Set(form, "NewAccount_tbxPassword", "secret");
-                Forms.Set(form, "NewAccount_tbxConfirmPassword", "secret");
-                Forms.Set(form, "NewAccount_tbxFirstName", "Mario");
-                Forms.Set(form, "NewAccount_tbxLastName", "Rossi");
-                Forms.Set(form, "NewAccount_tbxAddress", "Via Roma 1");
-                Forms.Set(form, "NewAccount_tbxCity", "Roma");
-                Forms.Set(form, "NewAccount_cmbState", "RM");
-                Forms.Set(form, "NewAccount_tbxZip", "00100");
-                Forms.Get<ComboBox>(form, "NewAccount_cmbCountry").SelectedIndex = 0;
-                Forms.Get<CheckBox>(form, "NewAccount_cbxIagree").Checked = true;
-                next.PerformClick();
+                Forms.NewAccount(form, next, "forms" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com");
 
                 Assert.Same(Forms.Get<WizardPage>(form, "NewAccount_Page"), wizard.SelectedPage);
                 Assert.Contains(boxes.Texts, t => t.StartsWith(Forms.Texts.GetString("IsSytaNorActivationCode_ErrorMessage2")));
@@ -287,6 +271,35 @@ namespace WinApplication.Tests
         public static Button Next(Wizard wizard)
         {
             return (Button)wizard.Controls.Find("buttonNext", true)[0];
+        }
+
+        /// <summary>Shows the registration wizard, takes it to the page the choice opens and returns its Next button.</summary>
+        public static Button WizardPage(RegistrationForm form, string choice)
+        {
+            form.Show();
+            Button next = Next(Get<Wizard>(form, "RegistrationWizard"));
+            next.PerformClick();
+            Get<RadioButton>(form, choice).Checked = true;
+            next.PerformClick();
+            return next;
+        }
+
+        /// <summary>Fills the new-account page for the user, password "secret", and presses Next.</summary>
+        public static void NewAccount(RegistrationForm form, Button next, string user)
+        {
+            Set(form, "NewAccount_tbxUsername", user);
+            Set(form, "NewAccount_tbxPassword", "secret");
+            Set(form, "NewAccount_tbxConfirmPassword", "secret");
+            Set(form, "NewAccount_tbxFirstName", "Mario");
+            Set(form, "NewAccount_tbxLastName", "Rossi");
+            Set(form, "NewAccount_tbxAddress", "Via Roma 1");
+            Set(form, "NewAccount_tbxCity", "Roma");
+            Set(form, "NewAccount_cmbState", "RM");
+            Set(form, "NewAccount_tbxZip", "00100");
+            Set(form, "NewAccount_tbxMobile", "+393331234567");
+            Get<ComboBox>(form, "NewAccount_cmbCountry").SelectedIndex = 0;
+            Get<CheckBox>(form, "NewAccount_cbxIagree").Checked = true;
+            next.PerformClick();
         }
 
         public static T Get<T>(object owner, string field)

@@ -43,12 +43,8 @@ namespace WinApplication.Tests
             using (MessageBoxes boxes = new MessageBoxes())
             using (RegistrationForm form = new RegistrationForm(UserAccount.Create("", "", "", "", "", false, "", ""), ProgramStart.Texts))
             {
-                form.Show();
+                Button next = Forms.WizardPage(form, "RadioRegistered");
                 Wizard wizard = Forms.Get<Wizard>(form, "RegistrationWizard");
-                Button next = Forms.Next(wizard);
-                next.PerformClick();
-                Forms.Get<RadioButton>(form, "RadioRegistered").Checked = true;
-                next.PerformClick();
                 Forms.Set(form, "CheckAccount_tbxUsername", user);
                 Forms.Set(form, "CheckAccount_tbxPassword", "wrong");
                 next.PerformClick();

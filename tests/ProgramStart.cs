@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using CristiPotlog.Controls;
 using Xunit;
 using SytaNor.Clients.CommonForms;
 using SytaNor.Framework.BusinessLogic;
@@ -119,26 +118,8 @@ namespace WinApplication.Tests
                 using (MessageBoxes boxes = new MessageBoxes())
                 using (RegistrationForm form = new RegistrationForm(UserAccount.Create("", "", "", "", "", false, "", ""), Texts))
                 {
-                    form.Show();
                     string user = "start" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-                    Wizard wizard = Forms.Get<Wizard>(form, "RegistrationWizard");
-                    Button next = Forms.Next(wizard);
-                    next.PerformClick();
-                    Forms.Get<RadioButton>(form, "RadioNotRegistered").Checked = true;
-                    next.PerformClick();
-                    Forms.Set(form, "NewAccount_tbxUsername", user);
-                    Forms.Set(form, "NewAccount_tbxPassword", "secret");
-                    Forms.Set(form, "NewAccount_tbxConfirmPassword", "secret");
-                    Forms.Set(form, "NewAccount_tbxFirstName", "Mario");
-                    Forms.Set(form, "NewAccount_tbxLastName", "Rossi");
-                    Forms.Set(form, "NewAccount_tbxAddress", "Via Roma 1");
-                    Forms.Set(form, "NewAccount_tbxCity", "Roma");
-                    Forms.Set(form, "NewAccount_cmbState", "RM");
-                    Forms.Set(form, "NewAccount_tbxZip", "00100");
-                    Forms.Set(form, "NewAccount_tbxMobile", "+393331234567");
-                    Forms.Get<ComboBox>(form, "NewAccount_cmbCountry").SelectedIndex = 0;
-                    Forms.Get<CheckBox>(form, "NewAccount_cbxIagree").Checked = true;
-                    next.PerformClick();
+                    Forms.NewAccount(form, Forms.WizardPage(form, "RadioNotRegistered"), user);
                     _username = user;
                     // The refused licence check ends the program (Application.Exit); pumping takes
                     // that pending exit here, so the next message loop runs.
