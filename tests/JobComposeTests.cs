@@ -38,7 +38,13 @@ namespace WinApplication.Tests
         {
             Run("OnNewSmsButtonClick", form =>
             {
-                Add(form, "sRecipients", new Recipient { PhoneMobile = "3331000001" }, new Recipient { PhoneMobile = "+393331000002" });
+                // Typed-in recipients all get the code "0": Remove takes the selected one only.
+                Add(form, "sRecipients", new Recipient("0") { PhoneMobile = "3331000001" }, new Recipient("0") { PhoneMobile = "+393331000002" }, new Recipient("0") { PhoneMobile = "+393339999999" });
+                SRecipients typed = Forms.Get<SRecipients>(form, "sRecipients");
+                DataGridView grid = Forms.Get<DataGridView>(typed, "gwRecipient");
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                Forms.Call(typed, "rimuoviToolStripMenuItem_Click");
                 Forms.Run(form, "bntEnqueue_Click", "SMSbackgroundWorker");
                 Forms.Set(form, "tbMessage", _tag + "q");
                 Forms.Call(form, "bntEnqueue_Click");

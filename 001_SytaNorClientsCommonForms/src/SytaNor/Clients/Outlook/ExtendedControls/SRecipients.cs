@@ -240,8 +240,7 @@ namespace SytaNor.Clients.Outlook.ExtendedControls
             DataGridViewColumn columnUserCode = new DataGridViewTextBoxColumn();
             columnUserCode.DataPropertyName = "UserCode";
             columnUserCode.Name = "userCodeDataGridViewTextBoxColumn";
-            // This column is hidden but required, because RemoveContactsFromRecipients reads the
-            // user code from it by name.
+            // This column is hidden.
             columnUserCode.Visible = false;
             gwRecipient.Columns.Add(columnUserCode);
 
@@ -285,7 +284,7 @@ namespace SytaNor.Clients.Outlook.ExtendedControls
 
                     // Cap
                     DataGridViewColumn columnCap = new DataGridViewTextBoxColumn();
-                    columnCap.DataPropertyName = "Cap";
+                    columnCap.DataPropertyName = "Zip";
                     columnCap.Name = _localizationManager.GetString("CreateRecipientsColumns_columnMobile"); 
                     columnCap.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
                     gwRecipient.Columns.Add(columnCap);
@@ -503,12 +502,8 @@ namespace SytaNor.Clients.Outlook.ExtendedControls
             {
                 if (row.Selected)
                 {
-                    // This relies on the hidden "userCodeDataGridViewTextBoxColumn" created in
-                    // CreateRecipientsColumns, so that column name and its UserCode binding must
-                    // stay in step with this lookup.
-                    string userCode = row.Cells["userCodeDataGridViewTextBoxColumn"].Value.ToString();
-                    Recipient r = _recipients.Find(userCode);
-                    temp.Remove(r);
+                    // The row's own bound recipient: typed-in recipients all share the code "0".
+                    temp.Remove((Recipient)row.DataBoundItem);
                 }
             }
             // Clear followed by AddRange keeps the same collection instance, so the grid's
