@@ -350,7 +350,7 @@ namespace WinApplication.Tests
             _timer.Interval = 50;
             _timer.Tick += delegate
             {
-                foreach (Form box in OpenForms(f => f.GetType().Name == "MessageBoxForm"))
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
                 {
                     string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                     if (Texts.Count == 0 || !ReferenceEquals(Texts[Texts.Count - 1], text))
@@ -358,7 +358,7 @@ namespace WinApplication.Tests
                     Form open = box;
                     open.BeginInvoke((MethodInvoker)delegate { open.DialogResult = DialogResult.Yes; });
                 }
-                foreach (Form dialog in OpenForms(f => f.Modal && f.Visible && f.GetType().Name != "MessageBoxForm"))
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.GetType().Name != "MessageBoxForm").ToArray())
                 {
                     Form open = dialog;
                     if (Answer != null && _answered.Add(open))
@@ -366,19 +366,6 @@ namespace WinApplication.Tests
                 }
             };
             _timer.Start();
-        }
-
-        /// <summary>The open forms that fit, read again when a worker thread opened or closed one meanwhile.</summary>
-        private static Form[] OpenForms(Func<Form, bool> which)
-        {
-            while (true)
-                try
-                {
-                    return Application.OpenForms.Cast<Form>().Where(which).ToArray();
-                }
-                catch (InvalidOperationException)
-                {
-                }
         }
 
         public void Dispose()

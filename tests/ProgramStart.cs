@@ -21,8 +21,9 @@ namespace WinApplication.Tests
     /// program's own process would (tests/app.config in force, in "/", the shared status at rest,
     /// no exit pending from a refused licence check); past Limit a timer throws out of the message
     /// loop the test waits in (a dialog's, or a modal loop whose dialog Mono has already disposed),
-    /// so that a hang fails the test; at the end it closes the windows left open, drops the one
-    /// VoIP window and puts back the settings file it found.
+    /// so that a hang fails the test; at the end it drops the loop that such a throw left as the
+    /// thread's own, closes the windows left open, drops the one VoIP window and puts back the
+    /// settings file it found.
     /// </summary>
     public abstract class ProgramTest : IDisposable
     {
@@ -31,6 +32,7 @@ namespace WinApplication.Tests
         private readonly string _settings;
         private readonly DateTime _end = DateTime.Now + Limit;
         private readonly Timer _guard = new Timer { Interval = 500 };
+        private static readonly Type LoopThread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
 
         protected ProgramTest()
         {
@@ -52,6 +54,12 @@ namespace WinApplication.Tests
         public void Dispose()
         {
             _guard.Dispose();
+            // A timeout thrown out of a modal loop skips Mono's clean-up of that loop, and the thread
+            // would keep the dead dialog as its loop's main form: every menu that a later test's
+            // window makes reaches for it (ObjectDisposedException). Between tests no loop runs.
+            object loop = LoopThread.GetProperty("Current").GetValue(null);
+            LoopThread.GetProperty("Context").SetValue(loop, null);
+            LoopThread.GetProperty("MessageLoop").SetValue(loop, false);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 form.Dispose();
             typeof(VoipForm).GetField("_formInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

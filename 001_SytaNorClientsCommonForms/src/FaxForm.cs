@@ -5,6 +5,7 @@ using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.Utility;
+using SytaNor.Clients.CommonForms.Utility;
 
 namespace SytaNor.Clients.CommonForms
 {
@@ -159,10 +160,10 @@ namespace SytaNor.Clients.CommonForms
             // Recipients are checked before attachments, so with both missing only the recipient
             // message appears.
             if(sRecipients1.Recipients.Count==0)
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             else if(fileAttachmentsList1.FileAttachmentCollection.Count==0)
-                MessageBox.Show(_localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             else
             {
@@ -180,13 +181,13 @@ namespace SytaNor.Clients.CommonForms
                     Cursor.Current = Cursors.Arrow;
                     if (_res.JobDone == Result.SpeditionResultType.OK)
                     {
-                        MessageBox.Show(_localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"), _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"), _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         _result = true;
                     }
                     else
                     {
-                        MessageBox.Show(_res.Description, _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _res.Description, _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
@@ -198,7 +199,7 @@ namespace SytaNor.Clients.CommonForms
                     {
                         _msg += SettingsManager.GetErrorMessage(_error.ErrorType.ToString(), _localizationmanager) + "\n";
                     }
-                    MessageBox.Show(_msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                    MessageBoxHelper.Show(this, _msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 }
             }
@@ -213,10 +214,10 @@ namespace SytaNor.Clients.CommonForms
         {
             bool _result = false;
             if (sRecipients1.Recipients.Count == 0)
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             else if (fileAttachmentsList1.FileAttachmentCollection.Count == 0)
-                MessageBox.Show(_localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             else
             {
@@ -231,13 +232,13 @@ namespace SytaNor.Clients.CommonForms
                     Cursor.Current = Cursors.Arrow;
                     if (_res.JobDone == Result.SpeditionResultType.OK)
                     {
-                        MessageBox.Show(_localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"), _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"), _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         _result = true;
                     }
                     else
                     {
-                        MessageBox.Show(_res.Description, _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _res.Description, _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
@@ -249,7 +250,7 @@ namespace SytaNor.Clients.CommonForms
                         _msg += SettingsManager.GetErrorMessage(_error.ErrorType.ToString(), _localizationmanager) + "\n";
                     }
                     Cursor.Current = Cursors.Arrow;
-                    MessageBox.Show(_msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                    MessageBoxHelper.Show(this, _msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 }
 
@@ -265,10 +266,10 @@ namespace SytaNor.Clients.CommonForms
         {
             bool _result = false;
             if (sRecipients1.Recipients.Count == 0)
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             else if (fileAttachmentsList1.FileAttachmentCollection.Count == 0)
-                MessageBox.Show(_localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("FAX_Form_SendMessage_Message1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             else
             {
@@ -303,13 +304,13 @@ namespace SytaNor.Clients.CommonForms
                     Cursor.Current = Cursors.Arrow;
                     if (_res.JobDone == Result.SpeditionResultType.OK)
                     {
-                        MessageBox.Show(_msg, _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _msg, _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                         _result = true;
                     }
                     else
                     {
-                        MessageBox.Show(_res.Description, _localizationmanager.GetString("SendMessageTitle"),
+                        MessageBoxHelper.Show(this, _res.Description, _localizationmanager.GetString("SendMessageTitle"),
                             MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
@@ -321,7 +322,7 @@ namespace SytaNor.Clients.CommonForms
                         _msg += SettingsManager.GetErrorMessage(_error.ErrorType.ToString(), _localizationmanager) + "\n";
                     }
                     Cursor.Current = Cursors.Arrow;
-                    MessageBox.Show(_msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                    MessageBoxHelper.Show(this, _msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 }
 

@@ -4,6 +4,7 @@ using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.Utility;
+using SytaNor.Clients.CommonForms.Utility;
 
 namespace SytaNor.Clients.CommonForms
 {
@@ -204,7 +205,7 @@ namespace SytaNor.Clients.CommonForms
                 _msg += SettingsManager.GetErrorMessage(_error.ErrorType.ToString(), _localizationmanager) + "\n";
             }
             Cursor.Current = Cursors.Arrow;
-            MessageBox.Show(_msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+            MessageBoxHelper.Show(this, _msg, _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
         }
 
@@ -216,11 +217,11 @@ namespace SytaNor.Clients.CommonForms
             Cursor.Current = Cursors.Arrow;
             if (Res.JobDone == Result.SpeditionResultType.OK)
             {
-                MessageBox.Show(Message, _localizationmanager.GetString("SendMessageTitle"),
+                MessageBoxHelper.Show(this, Message, _localizationmanager.GetString("SendMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return true;
             }
-            MessageBox.Show(Res.Description, _localizationmanager.GetString("SendMessageTitle"),
+            MessageBoxHelper.Show(this, Res.Description, _localizationmanager.GetString("SendMessageTitle"),
                 MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             return false;
         }
@@ -233,7 +234,7 @@ namespace SytaNor.Clients.CommonForms
         {
             if (sRecipients1.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("Letter_Form_SendMessage1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Letter_Form_SendMessage1"), _localizationmanager.GetString("RegisterNewAccount_ErrorMessageTitle"),
                     MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return false;
             }

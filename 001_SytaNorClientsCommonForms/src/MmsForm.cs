@@ -11,6 +11,7 @@ using SytaNor.Clients.Outlook.ExtendedControls;
 using SytaNor.Framework.EntitiesAndCollections.Entities;
 using SytaNor.Framework.EntitiesAndCollections.Collections;
 using SytaNor.Framework.Utility.Messaging.SMS;
+using SytaNor.Clients.CommonForms.Utility;
 
 namespace SytaNor.Clients.CommonForms
 {
@@ -575,7 +576,7 @@ namespace SytaNor.Clients.CommonForms
             // failure is reported.
             if (sRecipients.Recipients.Count == 0)
 			{
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error,
@@ -583,7 +584,7 @@ namespace SytaNor.Clients.CommonForms
 			}
             else if (string.IsNullOrEmpty(tbSubject.Text))
             {
-                MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
                                _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                MessageBoxButtons.OK,
                                MessageBoxIcon.Error,
@@ -591,7 +592,7 @@ namespace SytaNor.Clients.CommonForms
             }
             else if (string.IsNullOrEmpty(tbxMessage.Text))
             {
-                MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
                                _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                MessageBoxButtons.OK,
                                MessageBoxIcon.Error,
@@ -620,7 +621,7 @@ namespace SytaNor.Clients.CommonForms
 
                     if (resultado.JobDone == Result.SpeditionResultType.Successfully)
                     {
-                        MessageBox.Show(_localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"),
+                        MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"),
                                         _localizationmanager.GetString("SendMessageTitle"),
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Information,
@@ -630,7 +631,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     else
                     {
-                        MessageBox.Show(resultado.Description,
+                        MessageBoxHelper.Show(this, resultado.Description,
                                          _localizationmanager.GetString("SendMessageTitle"),
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Error,
@@ -646,7 +647,7 @@ namespace SytaNor.Clients.CommonForms
                         // Each validation error is turned into a localized text, one per line.
                         stmp += SettingsManager.GetErrorMessage(err.ErrorType.ToString(), _localizationmanager) + "\n";
                     }
-                    MessageBox.Show(stmp,
+                    MessageBoxHelper.Show(this, stmp,
                                      _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Warning,
@@ -672,7 +673,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (sRecipients.Recipients.Count == 0)
 			{
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -681,7 +682,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (string.IsNullOrEmpty(tbSubject.Text))
 			{
-				MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
+				MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -691,7 +692,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (string.IsNullOrEmpty(tbxMessage.Text))
 			{
-				MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
+				MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -712,7 +713,7 @@ namespace SytaNor.Clients.CommonForms
 
                 if (res.JobDone == Result.SpeditionResultType.Successfully)
                 {
-                    MessageBox.Show(_localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"),
+                    MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"),
                                     _localizationmanager.GetString("SendMessageTitle"),
                                     MessageBoxButtons.OK,
                                     MessageBoxIcon.Information);
@@ -720,7 +721,7 @@ namespace SytaNor.Clients.CommonForms
                 }
                 else
                 {
-                    MessageBox.Show(res.Description,
+                    MessageBoxHelper.Show(this, res.Description,
                                      _localizationmanager.GetString("SendMessageTitle"),
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Error);
@@ -734,7 +735,7 @@ namespace SytaNor.Clients.CommonForms
                 {
                     stmp += SettingsManager.GetErrorMessage(err.ErrorType.ToString(), _localizationmanager) + "\n";
                 }
-                MessageBox.Show(stmp,
+                MessageBoxHelper.Show(this, stmp,
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Warning);
@@ -759,7 +760,7 @@ namespace SytaNor.Clients.CommonForms
 
 			if (sRecipients.Recipients.Count == 0)
 			{
-				MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+				MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -768,7 +769,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (string.IsNullOrEmpty(tbSubject.Text))
 			{
-				MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
+				MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -778,7 +779,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (string.IsNullOrEmpty(tbxMessage.Text))
 			{
-				MessageBox.Show(_localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
+				MessageBoxHelper.Show(this, _localizationmanager.GetString("Mms_Form_SendMessage_Message2"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error);
@@ -821,7 +822,7 @@ namespace SytaNor.Clients.CommonForms
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Arrow;
                 if (res.JobDone == Result.SpeditionResultType.Successfully)
                 {
-                    MessageBox.Show(msg,
+                    MessageBoxHelper.Show(this, msg,
                                      _localizationmanager.GetString("SendMessageTitle"),
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Information,
@@ -830,7 +831,7 @@ namespace SytaNor.Clients.CommonForms
                 }
                 else
                 {
-                    MessageBox.Show(res.Description,
+                    MessageBoxHelper.Show(this, res.Description,
                                      _localizationmanager.GetString("SendMessageTitle"),
                                      MessageBoxButtons.OK,
                                      MessageBoxIcon.Error,
@@ -845,7 +846,7 @@ namespace SytaNor.Clients.CommonForms
                 {
                     stmp += SettingsManager.GetErrorMessage(err.ErrorType.ToString(), _localizationmanager) + "\n";
                 }
-                MessageBox.Show(stmp, "Errore", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBoxHelper.Show(this, stmp, "Errore", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
 
             return result;

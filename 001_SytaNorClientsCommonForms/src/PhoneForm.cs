@@ -16,6 +16,7 @@ using SytaNor.Framework.BusinessLogic;
 using SytaNor.Clients.ExtendedControls;
 
 using SytaNor.Clients.Outlook.ExtendedControls;
+using SytaNor.Clients.CommonForms.Utility;
 
 
 namespace SytaNor.Clients.CommonForms
@@ -418,7 +419,7 @@ namespace SytaNor.Clients.CommonForms
             // is enough. Nothing is filled or validated until both checks pass.
             if (sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error,
@@ -427,7 +428,7 @@ namespace SytaNor.Clients.CommonForms
             else if (fileAttachmentsList.FileAttachmentCollection.Count == 0 &&
                     tbMessage.Text.Length == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Warning,
@@ -460,7 +461,7 @@ namespace SytaNor.Clients.CommonForms
                     
                     if (Result.JobDone == Result.SpeditionResultType.JobCompletedSuccessful)
                     {
-                        MessageBox.Show(_localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"),    //-> Il messaggio è stato modificato e rimesso in coda
+                        MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_UpdatsytaNor_Message1"),    //-> Il messaggio è stato modificato e rimesso in coda
                                          _localizationmanager.GetString("SendMessageTitle"),
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Information,
@@ -470,7 +471,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     else
                     {
-                        MessageBox.Show(Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                        MessageBoxHelper.Show(this, Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
                 else
@@ -486,7 +487,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     Cursor.Current = Cursors.Arrow;
 
-                    MessageBox.Show(strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    MessageBoxHelper.Show(this, strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
 
@@ -499,7 +500,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error,
@@ -508,7 +509,7 @@ namespace SytaNor.Clients.CommonForms
             else if (fileAttachmentsList.FileAttachmentCollection.Count == 0 &&
                      tbMessage.Text.Length == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Warning,
@@ -537,7 +538,7 @@ namespace SytaNor.Clients.CommonForms
 
                     if (Result.JobDone == Result.SpeditionResultType.JobCompletedSuccessful)
                     {
-                        MessageBox.Show(_localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"),    //-> Il messaggio è stato inserito in coda
+                        MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_EnqueusytaNor_Message1"),    //-> Il messaggio è stato inserito in coda
                                          _localizationmanager.GetString("SendMessageTitle"),
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Information,
@@ -547,7 +548,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     else
                     {
-                        MessageBox.Show(Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                        MessageBoxHelper.Show(this, Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
                 else
@@ -560,7 +561,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     Cursor.Current = Cursors.Arrow;
 
-                    MessageBox.Show(strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    MessageBoxHelper.Show(this, strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
 
@@ -575,7 +576,7 @@ namespace SytaNor.Clients.CommonForms
 
             if (sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("SMS_Form_SendMessage_Message1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Error,
@@ -584,7 +585,7 @@ namespace SytaNor.Clients.CommonForms
             else if (fileAttachmentsList.FileAttachmentCollection.Count == 0 &&
                      tbMessage.Text.Length == 0)
             {
-                MessageBox.Show(_localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
+                MessageBoxHelper.Show(this, _localizationmanager.GetString("Phone_Form_UpdatsytaNor1"),
                                  _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"),
                                  MessageBoxButtons.OK,
                                  MessageBoxIcon.Warning,
@@ -638,7 +639,7 @@ namespace SytaNor.Clients.CommonForms
 
                     if (Result.JobDone == Result.SpeditionResultType.JobCompletedSuccessful)
                     {
-                        MessageBox.Show(mes,
+                        MessageBoxHelper.Show(this, mes,
                                          _localizationmanager.GetString("SendMessageTitle"),
                                          MessageBoxButtons.OK,
                                          MessageBoxIcon.Information,
@@ -648,7 +649,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     else
                     {
-                        MessageBox.Show(Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                        MessageBoxHelper.Show(this, Result.Description, _localizationmanager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                     }
                 }
                 else
@@ -661,7 +662,7 @@ namespace SytaNor.Clients.CommonForms
                     }
                     Cursor.Current = Cursors.Arrow;
 
-                    MessageBox.Show(strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    MessageBoxHelper.Show(this, strError, _localizationmanager.GetString("IsCheckAccountValid_ErrorMEssageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
             }
 

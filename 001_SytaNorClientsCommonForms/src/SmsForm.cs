@@ -7,6 +7,7 @@ using SytaNor.Framework.Utility.Messaging.SMS;
 using System;
 using System.Windows.Forms;
 using System.Configuration;
+using SytaNor.Clients.CommonForms.Utility;
 
 namespace SytaNor.Clients.CommonForms
 {
@@ -694,12 +695,12 @@ namespace SytaNor.Clients.CommonForms
             //Controllo presenza destinatari.
             if (this.sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
+                MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
                     _localizationManager.GetString("RegisterNewAccount_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
             else if (string.IsNullOrEmpty(this.tbFrom.Text) || this.tbFrom.Text == _userAccount.DefaultPhonePrefix)
             {
-                MessageBox.Show(_localizationManager.GetString("SMS_Form_SendMessage_Message2"),
+                MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_SendMessage_Message2"),
                     _localizationManager.GetString("RegisterNewAccount_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
             else
@@ -742,12 +743,12 @@ namespace SytaNor.Clients.CommonForms
                     if (res.JobDone == Result.SpeditionResultType.Done)
                     {
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Arrow;
-                        MessageBox.Show(siMsg, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBoxHelper.Show(this, siMsg, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         result = true;
                     }
                     else
                     {
-                        MessageBox.Show(res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBoxHelper.Show(this, res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
                 }
@@ -765,7 +766,7 @@ namespace SytaNor.Clients.CommonForms
                         // all are shown in a single box.
                         sErrorDescription += SettingsManager.GetErrorMessage(error.ErrorType.ToString(), _localizationManager) + "\n";
                     }
-                    MessageBox.Show(sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBoxHelper.Show(this, sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
             
@@ -784,7 +785,7 @@ namespace SytaNor.Clients.CommonForms
             //Controllo presenza destinatari.
             if (this.sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
+                MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
                     _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
             else
@@ -809,13 +810,13 @@ namespace SytaNor.Clients.CommonForms
 
                     if (res.JobDone == Result.SpeditionResultType.Done)
                     {
-                        MessageBox.Show(_localizationManager.GetString("SMS_Form_EnqueusytaNor_Message1"), 
+                        MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_EnqueusytaNor_Message1"), 
                             _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         result = true;
                     }
                     else
                     {
-                        MessageBox.Show(res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBoxHelper.Show(this, res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
@@ -828,7 +829,7 @@ namespace SytaNor.Clients.CommonForms
                     {
                         sErrorDescription += SettingsManager.GetErrorMessage(error.ErrorType.ToString(), _localizationManager) + "\n";
                     }
-                    MessageBox.Show(sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), 
+                    MessageBoxHelper.Show(this, sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
@@ -848,7 +849,7 @@ namespace SytaNor.Clients.CommonForms
             //Controllo presenza destinatari.
             if (this.sRecipients.Recipients.Count == 0)
             {
-                MessageBox.Show(_localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
+                MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_SendMessage_Message1"), 
                     _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             }
             else
@@ -878,13 +879,13 @@ namespace SytaNor.Clients.CommonForms
 
                     if (res.JobDone == Result.SpeditionResultType.Done)
                     {
-                        MessageBox.Show(_localizationManager.GetString("SMS_Form_UpdatsytaNor_Message1"), 
+                        MessageBoxHelper.Show(this, _localizationManager.GetString("SMS_Form_UpdatsytaNor_Message1"), 
                             _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         result = true;
                     }
                     else
                     {
-                        MessageBox.Show(res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBoxHelper.Show(this, res.Description, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
@@ -896,7 +897,7 @@ namespace SytaNor.Clients.CommonForms
                         sErrorDescription += SettingsManager.GetErrorMessage(error.ErrorType.ToString(), _localizationManager) + "\n";
                     }
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Arrow; 
-                    MessageBox.Show(sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), 
+                    MessageBoxHelper.Show(this, sErrorDescription, _localizationManager.GetString("IsSytaNorActivationCode_ErrorMessageTitle"), 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
             }
