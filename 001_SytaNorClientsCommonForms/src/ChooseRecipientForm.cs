@@ -108,7 +108,9 @@ namespace SytaNor.Clients.CommonForms
         /// <param name="e"></param>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Expects an item to be selected. The number is copied before the form closes.
+            // Does nothing unless an item is selected. The number is copied before the form closes.
+            if (listNumbers.SelectedItem == null)
+                return;
             _destNumber = ((ComboBoxItem)listNumbers.SelectedItem).Value;
             this.DialogResult = DialogResult.OK;
             this.Close();
