@@ -858,8 +858,8 @@ namespace SytaNor.Clients.CommonForms
                 {
                     string name = r.Cells[1].Value.ToString();
                     string userCode = r.Cells["userCodeDataGridViewTextBoxColumn"].Value.ToString();
-                    // The recipient to remove is found in _contacts by name and user code.
-                    Recipient rec = _contacts.Find(name, userCode);
+                    // The recipient to remove is found in _selectedRecipients by name and user code.
+                    Recipient rec = _selectedRecipients.Find(name, userCode);
                     temp.Remove(rec);
                 }
             }
