@@ -108,7 +108,7 @@ namespace WinApplication.Tests
         public void ContactsOfASheetAreImportedByTheColumnsChosenInTheGrid()
         {
             string sheet = Path.Combine(Path.GetTempPath(), _tag + ".xls");
-            File.WriteAllText(sheet, "Name,Surname,Mobile\r\nDario," + _tag + ",3331234567\r\nElena," + _tag + ",+393339876543\r\n");
+            File.WriteAllText(sheet, "Name,Surname,Mobile\r\nDario," + _tag + ",3331234567\r\nElena," + _tag + ",+393339876543\r\nFabio," + _tag + ",00393335554444\r\n");
             using (MessageBoxes boxes = new MessageBoxes())
             using (Enterprise window = ProgramStart.MainWindow(ProgramStart.Registered()))
             {
@@ -134,10 +134,11 @@ namespace WinApplication.Tests
                 };
                 Forms.Call(window, "importaToolStripMenuItem_Click");
                 Assert.Contains(ProgramStart.Texts.GetString("ImportContacts_InsertMessage2"), boxes.Texts);
-                Assert.Equal(2, Rows(contacts).Length);
+                Assert.Equal(3, Rows(contacts).Length);
             }
             File.Delete(sheet);
-            Assert.Equal(new[] { "Dario +393331234567", "Elena +393339876543" },
+            // A number written with 00 gets the configured prefix in place of its 00 and code.
+            Assert.Equal(new[] { "Dario +393331234567", "Elena +393339876543", "Fabio +393335554444" },
                 Contacts("Contacts").Select(r => r.FirstName + " " + r.PhoneMobile).OrderBy(s => s));
         }
 

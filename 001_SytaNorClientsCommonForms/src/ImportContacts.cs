@@ -96,7 +96,7 @@ namespace SytaNor.Clients.CommonForms
 			//inizializza parametri di classe
 			_localizationManager = Manager;
 			_stdDefaultPhonePrefix = ConfigurationManager.AppSettings["DefaultPhonePrefix"];
-			_altDefaultPhonePrefix = "00" + _stdDefaultPhonePrefix;
+			_altDefaultPhonePrefix = "00" + _stdDefaultPhonePrefix.TrimStart('+');
 
 
 			//Costruisce la lista delle rubriche contatti disponibili
@@ -371,12 +371,9 @@ namespace SytaNor.Clients.CommonForms
 									//verifica che non siano stati inseriti 4 zeri, in questo caso eliminali
 									if (phoneNumber.StartsWith(_altDefaultPhonePrefix))
 									{
-										// The alternate prefix is "00" plus the standard one, so
-										// Substring(4) drops the "00" and the prefix only when the
-										// configured prefix is two characters long; e.g. with
-										// "+39" it becomes "00+39", and "00+39 333" loses only
-										// "00+3", giving "+399 333".
-										phoneNumber = _stdDefaultPhonePrefix + phoneNumber.Substring(4);
+										// The alternate prefix is "00" plus the standard one without
+										// its "+", and it is replaced whole by the standard prefix.
+										phoneNumber = _stdDefaultPhonePrefix + phoneNumber.Substring(_altDefaultPhonePrefix.Length);
 									}
 									//aggiunge il prefisso standard se non è presente nessun prefisso 
 									else if (!phoneNumber.StartsWith("+"))
@@ -407,7 +404,7 @@ namespace SytaNor.Clients.CommonForms
 									//verifica che non siano stati inseriti 4 zeri, in questo caso eliminali
 									if (mobileNumber.StartsWith(_altDefaultPhonePrefix))
 									{
-										mobileNumber = _stdDefaultPhonePrefix + mobileNumber.Substring(4);
+										mobileNumber = _stdDefaultPhonePrefix + mobileNumber.Substring(_altDefaultPhonePrefix.Length);
 									}
 									//aggiunge il prefisso standard se non è presente nessun prefisso 
 									else if (!mobileNumber.StartsWith("+"))
@@ -435,7 +432,7 @@ namespace SytaNor.Clients.CommonForms
 									//verifica che non siano stati inseriti 4 zeri, in questo caso eliminali
 									if (faxNumber.StartsWith(_altDefaultPhonePrefix))
 									{
-										faxNumber = _stdDefaultPhonePrefix + faxNumber.Substring(4);
+										faxNumber = _stdDefaultPhonePrefix + faxNumber.Substring(_altDefaultPhonePrefix.Length);
 									}
 									//aggiunge il prefisso standard se non è presente nessun prefisso 
 									else if (!faxNumber.StartsWith("+"))
@@ -714,7 +711,7 @@ namespace SytaNor.Clients.CommonForms
 
 			//verifica se è la voce 'Nothing' per effettuare l'aggiornamento dell'elemento
 			if (updatedString == "Nothing")
-				return;
+				updatedString = string.Empty;
 
 			//crea la sorgente dati per la selezione contatti 
 			DataTable contacts = new DataTable();
