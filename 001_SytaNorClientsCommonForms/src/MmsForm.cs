@@ -393,11 +393,12 @@ namespace SytaNor.Clients.CommonForms
                                  MessageBoxIcon.Warning);
                 SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Busy;
                 e.Cancel = true;
+                return;
             }
            
 
-            // The player is closed on every close attempt, including a cancelled one. After a
-            // cancelled close, preview stays unavailable until audio is chosen again.
+            // The player is closed only when the close goes ahead, so a cancelled close keeps
+            // the preview available.
             if (_player != null)
             {
                 _player.Close();
@@ -888,7 +889,7 @@ namespace SytaNor.Clients.CommonForms
 
             // The result is false after a validation error or a failed operation. In that case the
             // controls are enabled again so the user can correct the message and retry.
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
             {
                 // The caller reads DialogResult OK as confirmation that the message was sent,
                 // queued or updated.
