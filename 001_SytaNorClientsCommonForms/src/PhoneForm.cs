@@ -438,7 +438,7 @@ namespace SytaNor.Clients.CommonForms
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
 
                 // FillData runs before IsValid, so validation sees the values currently shown in
                 // the form.
@@ -519,7 +519,7 @@ namespace SytaNor.Clients.CommonForms
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
 
                 Validation Validation = _voice.IsValid();
 
@@ -595,7 +595,7 @@ namespace SytaNor.Clients.CommonForms
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
 
                 // A duplicate gets a new VoiceCode so it is sent as a separate message. Any other
                 // status keeps the existing code.
@@ -731,7 +731,8 @@ namespace SytaNor.Clients.CommonForms
 
             // Only a true result closes the dialog with OK. A false or null result re-enables the
             // controls so the user can correct and retry.
-            if (e.Result != null &&
+            if (e.Error == null &&
+                e.Result != null &&
                 (bool) e.Result)
             {
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
