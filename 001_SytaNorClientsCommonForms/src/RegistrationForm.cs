@@ -772,6 +772,7 @@ namespace SytaNor.Clients.CommonForms
 			else
 			{
 				_newUser.VatOrTaxIdentificationNumber = NewAccount_tbxPIva.Text;
+				_newUser.CompanyName = NewAccount_tbxCfOrCompany.Text;
 				_newUser.Private0OrCompany1 = true;
 			}
 
