@@ -475,6 +475,12 @@ namespace SytaNor.Clients.CommonForms
         /// </summary>
         private void FillData()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(this.FillData));
+                return;
+            }
+
             //Dati mittente
             this._sms.Sender.From = this.tbFrom.Text;
             // The delivery time takes the calendar day from datePicker and the time of day from
@@ -666,9 +672,9 @@ namespace SytaNor.Clients.CommonForms
             this.toolStripSMSProgressBar.Visible = false;
 
             // The result is the bool returned by the task method. True closes the form with OK and
-            // sets the shared status back to Idle. False re-enables the controls so the user can
-            // correct the message and retry.
-            if ((bool)e.Result)
+            // sets the shared status back to Idle. False, or an error in the task, re-enables the
+            // controls so the user can correct the message and retry.
+            if (e.Error == null && (bool)e.Result)
             {
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Hide();
@@ -677,6 +683,10 @@ namespace SytaNor.Clients.CommonForms
             }
             else
             {
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message, _localizationManager.GetString("SendMessageTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
                 this.SetControls(true);
             }
         }
