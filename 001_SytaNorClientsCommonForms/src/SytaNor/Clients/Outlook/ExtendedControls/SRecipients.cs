@@ -75,6 +75,7 @@ namespace SytaNor.Clients.Outlook.ExtendedControls
         /// </summary>
         public SRecipients(object outlookApplication)
         {
+            _localizationManager = new LocalizationManager();
             InitializeComponent();
             _outlookApplication = outlookApplication;
             _recipientMsgType = MessageType.Mail;
@@ -517,12 +518,16 @@ namespace SytaNor.Clients.Outlook.ExtendedControls
             string returnContactsID = string.Empty;
 
             ChooseContactsFolder cc = new ChooseContactsFolder(_localizationManager);
-            if(cc.ShowDialog() == DialogResult.OK)
+            bool confirmed = cc.ShowDialog() == DialogResult.OK;
+            if(confirmed)
             {
                 returnContactsID = cc.ContactsFolderID;    
             }
             cc.Dispose();
-            LoadContacts(returnContactsID);
+            if (confirmed)
+            {
+                LoadContacts(returnContactsID);
+            }
         }
 
         private void LoadContacts(string ContacstFolderID)
