@@ -66,7 +66,7 @@ namespace SytaNor.Clients.CommonForms.Utility
         #region Private Native Methods
 
         [DllImport("user32.dll", SetLastError = true)]
-        private static extern void EndTask(IntPtr hWnd);
+        private static extern bool EndTask(IntPtr hWnd, bool fShutDown, bool fForce);
 
         [DllImport("user32.dll", SetLastError = true)]
         private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
@@ -143,6 +143,11 @@ namespace SytaNor.Clients.CommonForms.Utility
         /// Used to specify whether to skip headers or not
         /// </summary>
         private bool _skipHeaders = true;
+
+        /// <summary>
+        /// Error raised by the last worker thread, passed on to the caller
+        /// </summary>
+        private System.Exception _workerError;
 
         /// <summary>
         /// Paramterized Constructor
@@ -249,8 +254,8 @@ namespace SytaNor.Clients.CommonForms.Utility
             }
             catch (System.Exception e)
             {
+                _workerError = new System.Exception(e.Message, e);
                 _evnt.Set();
-                throw new System.Exception(e.Message, e);
             }
         }
 
@@ -266,10 +271,13 @@ namespace SytaNor.Clients.CommonForms.Utility
             // The event is reset before the worker starts, so a signal left over from an earlier
             // operation cannot end this wait at once.
             _evnt.Reset();
+            _workerError = null;
             // Start the thread
             t.Start();
             // Wait for 1 hour
             bool blnReturn = _evnt.WaitOne(3600000, false);
+            if (blnReturn && _workerError != null)
+                throw _workerError;
             if (blnReturn)
             {
                 // This returns the shared field that the worker filled, not a copy, so a later
@@ -432,8 +440,8 @@ namespace SytaNor.Clients.CommonForms.Utility
             }
             catch (System.Exception e)
             {
+                _workerError = new System.Exception(e.Message, e);
                 _evnt.Set();
-                throw new System.Exception(e.Message, e);
             }
         }
 
@@ -451,10 +459,13 @@ namespace SytaNor.Clients.CommonForms.Utility
             // This is to protect Excel from getting hanged.
             Thread t = new Thread(new ThreadStart(PvtGetDataTable));
             _evnt.Reset();
+            _workerError = null;
             // Start the thread
             t.Start();
             // Wait for 1 hour
             bool blnReturn = _evnt.WaitOne(3600000, false);
+            if (blnReturn && _workerError != null)
+                throw _workerError;
             if (blnReturn)
             {
                 return _dt;
@@ -489,10 +500,13 @@ namespace SytaNor.Clients.CommonForms.Utility
             // This is to protect Excel from getting hanged.
             Thread t = new Thread(new ThreadStart(PvtGetDataTable));
             _evnt.Reset();
+            _workerError = null;
             // Start the thread
             t.Start();
             // Wait for 1 hour
             bool blnReturn = _evnt.WaitOne(3600000, false);
+            if (blnReturn && _workerError != null)
+                throw _workerError;
             if (blnReturn)
             {
                 return _dt;
@@ -638,8 +652,8 @@ namespace SytaNor.Clients.CommonForms.Utility
             }
             catch (System.Exception e)
             {
+                _workerError = new System.Exception(e.Message, e);
                 _evnt.Set();
-                throw new System.Exception(e.Message, e);
             }
         }
 
@@ -654,10 +668,13 @@ namespace SytaNor.Clients.CommonForms.Utility
             // This is to protect Excel from getting hanged.
             Thread t = new Thread(new ThreadStart(PvtConvertToCsv));
             _evnt.Reset();
+            _workerError = null;
             // Start the thread
             t.Start();
             // Wait for 1 hour
             bool blnReturn = _evnt.WaitOne(3600000, false);
+            if (blnReturn && _workerError != null)
+                throw _workerError;
             if (blnReturn)
             {
                 t = null;
@@ -794,8 +811,8 @@ namespace SytaNor.Clients.CommonForms.Utility
             }
             catch (System.Exception e)
             {
+                _workerError = new System.Exception(e.Message, e);
                 _evnt.Set();
-                throw new System.Exception(e.Message, e);
             }
         }
 
@@ -812,10 +829,13 @@ namespace SytaNor.Clients.CommonForms.Utility
             // This is to protect Excel from getting hanged.
             Thread t = new Thread(new ThreadStart(PvtExportData));
             _evnt.Reset();
+            _workerError = null;
             // Start the thread
             t.Start();
             // Wait for 1 hour
             bool blnReturn = _evnt.WaitOne(3600000, false);
+            if (blnReturn && _workerError != null)
+                throw _workerError;
             if (blnReturn)
             {
                 // "OK" is returned only when the worker signalled before the timeout.
@@ -869,7 +889,7 @@ namespace SytaNor.Clients.CommonForms.Utility
             if (intProcessID == 0)
             {
                 // Shut down any Excel processes hung in ActiveMode
-                ExcelHelper.EndTask(Handle);
+                ExcelHelper.EndTask(Handle, false, true);
 
                 // Shut down any hung Excel processes.
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcessesByName("EXCEL"))
