@@ -66,6 +66,11 @@ namespace SytaNor.Clients.CommonForms.Utility
         {
             _tvFolders = tvFolders;
             SytaNor.Framework.EntitiesAndCollections.Entities.TreeNodeItem _rootNode = _manager.GetRootNode();
+            if (_rootNode == null)
+            {
+                _manager.InsertDefaultTreeData();
+                _rootNode = _manager.GetRootNode();
+            }
             _tvFolders.Nodes.Add(_rootNode.Name, _rootNode.DisplayName, _rootNode.Image, _rootNode.ImageWhenSelected);
             // Only the root and the node named "Contacts" with its descendants are shown; other
             // branches under the root are left out.
