@@ -783,14 +783,14 @@ namespace SytaNor.Clients.CommonForms
             ipClient.Profile.SIPRegistrarServer = vp.SIPRegistrarServer;
             WriteToLog("Sending register Request");
             ipClient.RegisterProfile();
-            // The display name is appended to the label, not assigned. This relies on OnClosing
-            // having reset the label beforehand.
+            // The display name is appended to the label, not assigned. This relies on
+            // VoipForm_FormClosing having reset the label beforehand.
             lblSytaNorNumber.Text += vp.DisplayName;
         }
 
         /// <summary>
         /// The profile is refreshed only when the form becomes visible while the tray icon is
-        /// hidden, which means after OnClosing. Restoring from a minimize leaves the icon visible,
+        /// hidden, which means after the form was closed. Restoring from a minimize leaves the icon visible,
         /// so no re-registration happens then.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
@@ -808,22 +808,12 @@ namespace SytaNor.Clients.CommonForms
 
         /// <summary>
         /// Closing is always cancelled and the form is only hidden, so the single instance from
-        /// GetInstance survives. The SIP profile is unregistered and the number label is reset, so
-        /// the next RefreshProfile does not append the display name twice.
+        /// GetInstance survives. VoipForm_FormClosing then unregisters the SIP profile and resets
+        /// the number label, so the next RefreshProfile does not append the display name twice.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             e.Cancel = true;
-            if (ipClient != null)
-            {
-                ipClient.UnregisterProfile();
-            }
-            lblSytaNorNumber.Text = _localizationManager.GetString("Voip_Form_lblSytaNorNumber");
-            this.Hide();
-            // Hiding the tray icon marks the form as closed. OnVisibleChanged uses this flag to
-            // re-register the profile when the form is shown again.
-            notifyIcon1.Visible = false;
-            txtInfo.Text = String.Empty;
         }
 
         /// <summary>
@@ -899,6 +889,7 @@ namespace SytaNor.Clients.CommonForms
                 MessageBox.Show(ex.ToString());
                 MessageBox.Show(_localizationManager.GetString("Voip_Form_ShowSoftPhone_Message1"), _localizationManager.GetString("label1_Text"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
+                return;
             }
             
             ipClient.AuthorizationError += new EventHandler(ipClient_AuthorizationError);
@@ -1336,7 +1327,7 @@ namespace SytaNor.Clients.CommonForms
                        // Return only dials when line 1 is idle. Pressing it during a call does
                        // nothing here, so a call is never replaced by accident.
                        case Keys.Return:
-                           if (!ipClient.LineInUse(1))
+                           if (ipClient != null && !ipClient.LineInUse(1))
                            {
                                btnChiama_Click(btnChiama, new EventArgs());
                            }
@@ -1345,7 +1336,7 @@ namespace SytaNor.Clients.CommonForms
                        // and closes. Without a call it closes at once. Closing only hides the
                        // form, because OnClosing cancels it.
                        case Keys.Escape:
-                           if (ipClient.LineInUse(1))
+                           if (ipClient != null && ipClient.LineInUse(1))
                            {
                                string messageText = _localizationManager.GetString("Voip_Form_ProcessCmdKey_part1") + txtDest.Text + _localizationManager.GetString("Voip_Form_ProcessCmdKey_part2");
                                string messageTitle = _localizationManager.GetString("LicenceFile_ErrorMessage_Title");
@@ -1756,8 +1747,8 @@ namespace SytaNor.Clients.CommonForms
 
         /// <summary>
         /// When closing with a call on line 1, the user confirms (default No) before the call is
-        /// ended and the stored number is cleared. Declining cancels the close. OnClosing then
-        /// hides the form instead of disposing it.
+        /// ended and the stored number is cleared. Declining cancels the close. Otherwise the
+        /// profile is unregistered and the form is hidden instead of disposed, as OnClosing cancels it.
         /// </summary>
         private void VoipForm_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1777,9 +1768,17 @@ namespace SytaNor.Clients.CommonForms
                     else
                     {
                         e.Cancel = true;
+                        return;
                     }
                 }
+                ipClient.UnregisterProfile();
             }
+            lblSytaNorNumber.Text = _localizationManager.GetString("Voip_Form_lblSytaNorNumber");
+            this.Hide();
+            // Hiding the tray icon marks the form as closed. OnVisibleChanged uses this flag to
+            // re-register the profile when the form is shown again.
+            notifyIcon1.Visible = false;
+            txtInfo.Text = String.Empty;
         }
 
     }
