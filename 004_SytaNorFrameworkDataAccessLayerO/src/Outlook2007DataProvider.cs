@@ -89,10 +89,11 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
 
             this._folder = _outlookApplication.Session.GetFolderFromID(contactsFolderID, null);
 
-            // The foreach casts each item to ContactItem, so an item of another type in the folder
-            // throws and aborts the whole load.
-            foreach (Microsoft.Office.Interop.Outlook.ContactItem contactItem in this._folder.Items)
+            // Items of any other type in the folder are skipped.
+            foreach (object item in this._folder.Items)
             {
+                Microsoft.Office.Interop.Outlook.ContactItem contactItem = item as Microsoft.Office.Interop.Outlook.ContactItem;
+                if (contactItem == null) { continue; }
                 Recipient recipient = new Recipient();
                 bool cont = false;
 
@@ -121,10 +122,12 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
                     recipient.Country = string.IsNullOrEmpty(contactItem.BusinessAddressCountry) ? "ITALIA" : contactItem.BusinessAddressCountry;
                 }
 
-                // Reading swaps the slots used on insert: Email1Address is read as the home e-mail
-                // and Email2Address as the work one, and only the work one counts for the filter.
-                recipient.EmailHome = string.IsNullOrEmpty(contactItem.Email1Address) ? string.Empty : contactItem.Email1Address;
-                recipient.EmailWork = string.IsNullOrEmpty(contactItem.Email2Address) ? string.Empty : contactItem.Email2Address;
+                // Email1Address is read as the home e-mail and Email2Address as the work one, except
+                // for a company contact without Email2Address, whose Email1Address is the work one.
+                // Only the work one counts for the filter.
+                bool email1IsWork = !string.IsNullOrEmpty(contactItem.CompanyName) && string.IsNullOrEmpty(contactItem.Email2Address);
+                recipient.EmailHome = (string.IsNullOrEmpty(contactItem.Email1Address) || email1IsWork) ? string.Empty : contactItem.Email1Address;
+                recipient.EmailWork = email1IsWork ? (string.IsNullOrEmpty(contactItem.Email1Address) ? string.Empty : contactItem.Email1Address) : (string.IsNullOrEmpty(contactItem.Email2Address) ? string.Empty : contactItem.Email2Address);
 
                 if (!string.IsNullOrEmpty(contactItem.HomeFaxNumber))
                 {
