@@ -287,7 +287,7 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             }
             catch(Exception ex)
             {
-                return UserData;
+                throw;
             }
 
             return UserData;
