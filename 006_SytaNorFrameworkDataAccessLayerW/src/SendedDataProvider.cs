@@ -1056,12 +1056,17 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
         }
 		#region DeleteSentMessage
 		/// <summary>
-		/// An item whose SMSCode is null or empty takes the same no-parameter path as
-		/// DeleteAllSentSMS. Because codes are shared across recipient rows, a valid code addresses
-		/// every row of that message.
+		/// An item whose SMSCode is null or empty deletes nothing and returns "KO". Because codes
+		/// are shared across recipient rows, a valid code addresses every row of that message.
 		/// </summary>
 		public Result DeleteSentMessage(Sms item)
 		{
+			if (string.IsNullOrEmpty(item.SMSCode))
+			{
+				Result c = new Result("KO");
+				c.Description = "empty SMSCode";
+				return c;
+			}
 			return DeleteSMS(item.SMSCode);
 		}
 
