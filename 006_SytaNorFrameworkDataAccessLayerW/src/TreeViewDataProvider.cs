@@ -359,7 +359,14 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
                 prm[0] = new SqlParameter("@NodeName", SqlDbType.VarChar, 100);
                 prm[0].Value = Item.Name;
                 prm[1] = new SqlParameter("@ParentNodeName", SqlDbType.VarChar, 100);
-                prm[1].Value = Item.ParentName;
+                if (string.IsNullOrEmpty(Item.ParentName))
+                {
+                    prm[1].Value = DBNull.Value;
+                }
+                else
+                {
+                    prm[1].Value = Item.ParentName;
+                }
 
                 cmdDH.Parameters.Add(prm[0]);
                 cmdDH.Parameters.Add(prm[1]);
