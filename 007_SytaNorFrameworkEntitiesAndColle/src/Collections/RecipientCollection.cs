@@ -100,8 +100,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Collections
             foreach (Recipient r in this)
             {
                 bool contains = false;
-                // contains is overwritten for each word, so the result depends only on the last
-                // word. Any null field throws.
+                // contains ends true only when every word matches. Any null field throws.
                 foreach (string word in words)
                 {
                     string text = word.Trim().ToLower();
@@ -126,7 +125,10 @@ namespace SytaNor.Framework.EntitiesAndCollections.Collections
                         )
                         contains = true;
                     else
+                    {
                         contains = false;
+                        break;
+                    }
                 }
                 if (contains)
                     rAll.Add(r);
