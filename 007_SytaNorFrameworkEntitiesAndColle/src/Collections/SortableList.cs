@@ -88,13 +88,17 @@ namespace SytaNor.Framework.EntitiesAndCollections.Collections
 
         /// <summary>
         /// The order of checks is IComparable first, then equality, then text comparison. A null
-        /// xValue throws here.
+        /// xValue sorts before any non-null value.
         /// </summary>
         private int CompareAscending(object xValue, object yValue)
         {
             int result;
 
-            if (xValue is IComparable)
+            if (xValue == null)
+            {
+                result = yValue == null ? 0 : -1;
+            }
+            else if (xValue is IComparable)
             {
                 result = ((IComparable)xValue).CompareTo
                     (yValue);
