@@ -90,21 +90,22 @@ namespace SytaNor.Framework.EntitiesAndCollections.Collections
                 return this;
 
             UserCollection searchResult = new UserCollection();
-            // Splitting on single spaces keeps empty words for doubled spaces, and an empty word
-            // matches any field, because IndexOf of an empty string is 0.
+            // Splitting on single spaces keeps empty words for doubled spaces; those empty words
+            // are skipped below, because IndexOf of an empty string is 0.
             string[] words = searchString.Split(' ');
             bool isKeyMatched;
             string wordToSearch;
             foreach (User user in InnerList)
             {
-                isKeyMatched = false;
+                isKeyMatched = true;
 
-                // isKeyMatched is overwritten for each word, so only the last word decides: for
-                // "rome smith" a user is kept when "smith" occurs in some field, whether or not
-                // "rome" does.
+                // Every non-empty word must occur in some field: for "rome smith" a user is kept
+                // only when both "rome" and "smith" occur.
                 foreach (string word in words)
                 {
                     wordToSearch = word.Trim().ToLower();
+                    if (wordToSearch.Length == 0)
+                        continue;
 
                     // Case-insensitive substring test across these fields; a null field throws
                     // NullReferenceException.
@@ -127,9 +128,12 @@ namespace SytaNor.Framework.EntitiesAndCollections.Collections
                         user.WebSite.ToLower().IndexOf(wordToSearch) > -1 ||
                         user.Zip.ToLower().IndexOf(wordToSearch) > -1)
                         
-                        isKeyMatched = true;
+                        continue;
                     else
+                    {
                         isKeyMatched = false;
+                        break;
+                    }
                 }
 
                 if (isKeyMatched)
