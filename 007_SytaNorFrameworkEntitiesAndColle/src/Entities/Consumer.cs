@@ -53,8 +53,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
         public override Validation IsValid()
         {
             Validation validation = new Validation(true);
-            // All failed checks add this one Error instance. Every entry in the collection is the
-            // same object and shows the last ErrorType set.
+            // Each failed check adds its own Error instance with its own ErrorType.
             Error err = new Error(this.GetType());
             if (String.IsNullOrEmpty(Username))
             {
@@ -65,58 +64,67 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
             if (String.IsNullOrEmpty(Password))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyPassword;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(FirstName))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyFirstName;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(LastName))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyLastName;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(Address))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyAddress;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(City))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyCity;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(State))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyState;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(Zip))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyZip;
                 validation.ErrorCollection.Add(err);
             }
             if (String.IsNullOrEmpty(Country))
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_EmptyCountry;
                 validation.ErrorCollection.Add(err);
             }
             // The username must look like an e-mail address, with a final part of 2 to 4
-            // characters. If Username is null, Match throws.
+            // characters. A null Username is matched as empty and fails.
             Regex reg = new Regex(@"^[\w-\.]+@([\w-]+\.)+[\w-]{2,4}$");
-            Match match = reg.Match(Username);
+            Match match = reg.Match(Username ?? String.Empty);
             if (match.Success == false)
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.User_UsernameNotValid;
                 validation.ErrorCollection.Add(err);
             }
