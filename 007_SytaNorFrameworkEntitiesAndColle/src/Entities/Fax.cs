@@ -134,8 +134,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 		}
 		/// <summary>
 		/// Mutates the fax as it checks: recipient Fax numbers get normalised and a missing
-		/// LocalCode is filled in. A shared Error instance means added entries end up with the last
-		/// ErrorType set.
+		/// LocalCode is filled in. Each error found is added as its own Error entry.
 		/// </summary>
 		public override Validation IsValid() {
 			Validation validation = new Validation(true);
@@ -143,6 +142,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 
 			if (this.Status == SpeditionStatus.Ready) {
 				validation.Validated = false;
+				error = new Error(this.GetType());
 				error.ErrorType = ErrorTypes.Fax_BadSpeditionStatus;
 				validation.ErrorCollection.Add(error);
 			}
@@ -150,17 +150,20 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			//Recipients
 			if (this._recipients == null) {
 				validation.Validated = false;
+				error = new Error(this.GetType());
 				error.ErrorType = ErrorTypes.Fax_NoRecipients;
 				validation.ErrorCollection.Add(error);
 			} else {
 				if (this._recipients.Count == 0) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Fax_NoRecipients;
 					validation.ErrorCollection.Add(error);
 				} else {
 					foreach (Recipient recipient in this._recipients) {
 						if (string.IsNullOrEmpty(recipient.Fax)) {
 							validation.Validated = false;
+							error = new Error(this.GetType());
 							error.ErrorType = ErrorTypes.Fax_OneOrMoreEmptyRecipients;
 							validation.ErrorCollection.Add(error);
 						}
@@ -168,9 +171,11 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 				}
 			}
 
-			// Runs even when the recipient collection is null, which would throw here.
-			foreach (Recipient recipient in this._recipients) {
-				recipient.Fax = ValidatePhoneNumber(recipient.Fax);
+			// Runs only when there is a recipient collection.
+			if (this._recipients != null) {
+				foreach (Recipient recipient in this._recipients) {
+					recipient.Fax = ValidatePhoneNumber(recipient.Fax);
+				}
 			}
 			
 			// Same rule as Voice: a code is needed in all sent-like states, a cost in all but
@@ -178,11 +183,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			if (Status == SpeditionStatus.Sent || Status == SpeditionStatus.WaitingNotify || Status == SpeditionStatus.Notified || Status == SpeditionStatus.Queued) {
 				if (this.Status != SpeditionStatus.Queued && Double.IsNaN(this._faxCost)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Fax_NoFaxCostAfterSent;
 					validation.ErrorCollection.Add(error);
 				}
 				if (string.IsNullOrEmpty(this._faxCode)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Fax_NoFaxCodeAfterSent;
 					validation.ErrorCollection.Add(error);
 				}
@@ -190,6 +197,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			// Unlike Voice there is no text fallback, so a fax needs at least one attachment.
 			if (this.Attachments.Count == 0) {
 				validation.Validated = false;
+				error = new Error(this.GetType());
 				error.ErrorType = ErrorTypes.Fax_EmptyAttachments;
 				validation.ErrorCollection.Add(error);
 			}
@@ -204,6 +212,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 				Directory.CreateDirectory(tempPath);
 				if (!Directory.Exists(tempPath)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Fax_AttachmentDirectoryDoesNotExists;
 					validation.ErrorCollection.Add(error);
 				}
