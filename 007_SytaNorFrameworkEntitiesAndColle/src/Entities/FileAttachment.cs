@@ -60,15 +60,15 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                 {
                     // cghecker lunghezza filename
                     string ext = System.IO.Path.GetExtension(System.IO.Path.GetFileName(FilePath));
-                    // For example, a 300-character "report.pdf" name in C:\tmp becomes
-                    // C:\tmp\<guid>.pdf. Only the stored name changes; the file on disk keeps its
-                    // name.
+                    // For example, a 300-character "report.pdf" name in C:\tmp is stored as
+                    // <guid>.pdf. Only the stored name changes; CompletePath and the file on disk
+                    // keep the original name.
                     string fileName = Guid.NewGuid() + ext;
                     // Path always ends in a backslash, so it can be joined with Name without
                     // another separator.
                     _path = System.IO.Path.GetDirectoryName(FilePath) + "\\";
                     _name = fileName;
-                    _completePath = System.IO.Path.Combine(_path, _name);
+                    _completePath = FilePath;
                 }
                 else
                 {
