@@ -256,8 +256,8 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 		}
 
 		/// <summary>
-		/// Collects every failure rather than stopping at the first; one Error instance is shared,
-		/// so every entry added holds the last ErrorType assigned.
+		/// Collects every failure rather than stopping at the first; each entry added is a new
+		/// Error instance holding its own ErrorType.
 		/// </summary>
 		public override Validation IsValid()
 		{
@@ -273,6 +273,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				// no recipients
 				_validation.Validated = false;
+				error = new Error(GetType());
 				error.ErrorType = ErrorTypes.Letter_NoRecipients;
 				_validation.ErrorCollection.Add(error);
 			}
@@ -282,6 +283,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// no recipients
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoRecipients;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -298,6 +300,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 							String.IsNullOrEmpty(recipient.Country)))
 						{
 							_validation.Validated = false;
+							error = new Error(GetType());
 							error.ErrorType = ErrorTypes.Letter_OneOrMoreEmptyRecipients;
 							_validation.ErrorCollection.Add(error);
 						}
@@ -319,11 +322,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// _servicePrice non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoLetterCostAfterSent;
 					_validation.ErrorCollection.Add(error);
 
 					// _servicePrice non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoLetterServiceCostAfterSent;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -332,11 +337,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// _stampPricenon non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoLetterCostAfterSent;
 					_validation.ErrorCollection.Add(error);
 
 					// _stampPrice non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoLetterStampCostAfterSent;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -345,6 +352,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// _letterCode non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_NoLetterCodeAfterSent;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -362,6 +370,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 					// no attachments
 					// and no first page text
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_EmptyAttachmentsOrFirstPageText;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -373,6 +382,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 					// no attachments
 					// and no first page text
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_EmptyAttachmentsOrFirstPageText;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -398,8 +408,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				if (!Directory.Exists(mJobPath))
 				{
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Letter_AttachmentDirectoryDoesNotExists;
 					_validation.ErrorCollection.Add(error);
+				}
+				else
+				{
+					JobPath = mJobPath;
 				}
 			}
 			
