@@ -181,26 +181,28 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
         public override Validation IsValid()
         {
             Validation validation = new Validation(true);
-            // One Error instance is shared by every failed check, so every entry shows the last
-            // ErrorType set.
+            // Each failed check adds its own Error instance with its own ErrorType.
             Error err = new Error(this.GetType());
 
             // A message already in the Ready status fails validation.
             if (this.Status == SpeditionStatus.Ready)
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.Mms_BadSpeditionStatus;
                 validation.ErrorCollection.Add(err);
             }
             if (_recipients == null)
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.Mms_NoRecipients;
                 validation.ErrorCollection.Add(err);
             }
             else if (_recipients.Count == 0)
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.Mms_NoRecipients;
                 validation.ErrorCollection.Add(err);
             }
@@ -211,6 +213,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                     if (string.IsNullOrEmpty(r.PhoneMobile))
                     {
                         validation.Validated = false;
+                        err = new Error(this.GetType());
                         err.ErrorType = ErrorTypes.Mms_OneOrMoreEmptyRecipients;
                         validation.ErrorCollection.Add(err);
                     }
@@ -236,6 +239,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                     if (double.IsNaN(_mmsCost))
                     {
                         validation.Validated = false;
+                        err = new Error(this.GetType());
                         err.ErrorType = ErrorTypes.Mms_NoMmsCostAfterSent;
                         validation.ErrorCollection.Add(err);
                     }
@@ -243,6 +247,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                 if (string.IsNullOrEmpty(_mmsCode))
                 {
                     validation.Validated = false;
+                    err = new Error(this.GetType());
                     err.ErrorType = ErrorTypes.Mms_NoMmsCodeAfterSent;
                     validation.ErrorCollection.Add(err);
                 }
@@ -252,6 +257,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
             if (_imageFiles.Count > 1 || _audioFiles.Count > 1)
             {
                 validation.Validated = false;
+                err = new Error(this.GetType());
                 err.ErrorType = ErrorTypes.Mms_TooManyAttachments;
                 validation.ErrorCollection.Add(err);
             }
@@ -269,6 +275,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                 if (!System.IO.Directory.Exists(tmpDir))
                 {
                     validation.Validated = false;
+                    err = new Error(this.GetType());
                     err.ErrorType = ErrorTypes.Mms_AttachmentDirectoryDoesNotExists;
                     validation.ErrorCollection.Add(err);
                 }
@@ -281,6 +288,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
         {
             if (string.IsNullOrEmpty(phoneNumber))
                 return phoneNumber;
+            phoneNumber = phoneNumber.Trim();
             if (!phoneNumber.StartsWith("+") && !string.IsNullOrEmpty(phoneNumber))
             {
                 // International numbers that start with "00" get "+" in place of the "00". For
@@ -296,8 +304,8 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                     phoneNumber = _defaultPhonePrefix + phoneNumber;
                 }
             }
-            // The separators are removed after the prefix is decided, so a number that starts with
-            // " +" still gets the prefix in front.
+            // The separators are removed after the prefix is decided; leading whitespace is
+            // trimmed before that.
             phoneNumber = phoneNumber.Replace(" ", "");
             phoneNumber = phoneNumber.Replace(".", "");
             phoneNumber = phoneNumber.Replace(",", "");
