@@ -36,7 +36,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 				} else {
 					_jobDone = SpeditionResultType.Sended;
 				}
-				if (temp.Length > 1) {
+				if (temp.Length > 1 && temp[1].Length > 0) {
 					_description = temp[1].Substring(1).TrimStart(new char[0]);
 				} else {
 					_description = "No description";
