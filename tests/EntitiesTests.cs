@@ -22,15 +22,18 @@ namespace WinApplication.Tests
         }
 
         [Fact]
-        public void SmsIsValidOnGoodItemAndFailsWithoutRecipients()
+        public void SmsIsValidOnGoodItemAndFailsWithoutRecipientsOrText()
         {
             Assert.True(GoodSms().IsValid().Validated);
 
             Sms bad = GoodSms();
             bad.Recipients.Clear();
+            bad.Message = string.Empty;
             Validation v = bad.IsValid();
             Assert.False(v.Validated);
+            // Each failure keeps its own type.
             Assert.Single(v.ErrorCollection.Search(ErrorTypes.Sms_NoRecipients));
+            Assert.Single(v.ErrorCollection.Search(ErrorTypes.Sms_MessageEmpty));
         }
 
         [Fact]
@@ -49,7 +52,7 @@ namespace WinApplication.Tests
             sms.Codec = SMSCodec.Ucs2;
             sms.Message = new string('a', 300);
             Assert.Equal(3, sms.NumberOfSms);
-            Assert.False(sms.MultiPart.Value);
+            Assert.True(sms.MultiPart.Value);
 
             sms.Codec = SMSCodec.Gsm0338;
             sms.Message = new string('a', 300);

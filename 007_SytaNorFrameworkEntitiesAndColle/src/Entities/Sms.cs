@@ -96,7 +96,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 							int pagesMod = _message.Length % 134 > 0 ? 1 : 0;
 
 							_numberOfSms = Convert.ToInt32(Math.Floor((double)(_message.Length / 134 + pagesMod)));
-							_multiPart = false;
+							_multiPart = true;
 						}
 						else
 						{
@@ -291,6 +291,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				// bad status code
 				_validation.Validated = false;
+				error = new Error(GetType());
 				error.ErrorType = ErrorTypes.Sms_BadSpeditionStatus;
 				_validation.ErrorCollection.Add(error);
 			}
@@ -301,6 +302,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				// stampType non valido
 				_validation.Validated = false;
+				error = new Error(GetType());
 				error.ErrorType = ErrorTypes.Sms_SmsTypeNotValid;
 				_validation.ErrorCollection.Add(error);
 			}
@@ -311,6 +313,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				// message empty
 				_validation.Validated = false;
+				error = new Error(GetType());
 				error.ErrorType = ErrorTypes.Sms_MessageEmpty;
 				_validation.ErrorCollection.Add(error);
 			}
@@ -322,6 +325,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				// no recipients
 				_validation.Validated = false;
+				error = new Error(GetType());
 				error.ErrorType = ErrorTypes.Sms_NoRecipients;
 				_validation.ErrorCollection.Add(error);
 			}
@@ -331,6 +335,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// no recipients
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Sms_NoRecipients;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -341,6 +346,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 						if (string.IsNullOrEmpty(recipient.PhoneMobile))
 						{
 							_validation.Validated = false;
+							error = new Error(GetType());
 							error.ErrorType = ErrorTypes.Sms_OneOrMoreEmptyRecipients;
 							_validation.ErrorCollection.Add(error);
 						}
@@ -378,6 +384,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// _SmsCost non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Sms_NoSmsCostAfterSent;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -385,6 +392,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// _SmsCode non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.Sms_NoSmsCodeAfterSent;
 					_validation.ErrorCollection.Add(error);
 				}
