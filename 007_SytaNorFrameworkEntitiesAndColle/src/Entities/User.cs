@@ -491,7 +491,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			// Error to track form validation exceptions and store
 			// the error queue
 			Validation _validation = new Validation(true);
-			// One Error object is reused, so every entry added holds the last ErrorType assigned.
+			// A new Error object is created for each entry added, so each keeps its own ErrorType.
 			Error error = new Error(GetType());
 
 			// verifico se non è nullo il campo _username
@@ -506,6 +506,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{					
 					// username non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.User_EmptyUsername;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -514,6 +515,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// password non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.User_EmptyPassword;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -525,6 +527,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// username non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.User_UsernameNotValid;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -537,6 +540,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// E-mail Home non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.User_EMailHomeNotValid;
 					_validation.ErrorCollection.Add(error);
 				}
@@ -548,6 +552,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 				{
 					// E-mail Work non valida
 					_validation.Validated = false;
+					error = new Error(GetType());
 					error.ErrorType = ErrorTypes.User_EMailWorkNotValid;
 					_validation.ErrorCollection.Add(error);
 				}
