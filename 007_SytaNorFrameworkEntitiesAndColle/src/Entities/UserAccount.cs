@@ -110,11 +110,14 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			_loaded = true;
 		}
 		/// <summary>
-		/// ContactsFolderName and ContactsFolderID are accepted but not applied to the new account.
+		/// ContactsFolderName and ContactsFolderID are applied to the new account.
 		/// </summary>
 		public static UserAccount Create(string Username, string Password, string ResellerCode, string ResellerLocation, string ZipPassword, bool AutoUpdate, string ContactsFolderName, string ContactsFolderID) {
 			if (_account == null) {
-				return new UserAccount(Username, Password, ResellerCode, ResellerLocation, ZipPassword, AutoUpdate);
+				UserAccount account = new UserAccount(Username, Password, ResellerCode, ResellerLocation, ZipPassword, AutoUpdate);
+				account._contactsFolderName = ContactsFolderName;
+				account._contactsFolderID = ContactsFolderID;
+				return account;
 			}
 			return _account;
 		}
