@@ -139,37 +139,40 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 		/// </summary>
 		public override Validation IsValid() {
 			Validation validation = new Validation(true);
-			// One Error instance is shared; each failure overwrites its ErrorType and adds it
-			// again, so all entries show the last type set.
+			// Each failure gets its own Error instance with its own ErrorType.
 			Error error = new Error(this.GetType());
 
 			if (this.Status == SpeditionStatus.Ready) {
 				validation.Validated = false;
+				error = new Error(this.GetType());
 				error.ErrorType = ErrorTypes.Voice_BadSpeditionStatus;
 				validation.ErrorCollection.Add(error);
 			}
 
 			if (this._recipients == null) {
 				validation.Validated = false;
+				error = new Error(this.GetType());
 				error.ErrorType = ErrorTypes.Voice_NoRecipients;
 				validation.ErrorCollection.Add(error);
 			} else {
 				if (this._recipients.Count == 0) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_NoRecipients;
 					validation.ErrorCollection.Add(error);
 				} else {
 					foreach (Recipient recipient in this._recipients) {
 						if (string.IsNullOrEmpty(recipient.PhoneHome) && string.IsNullOrEmpty(recipient.PhoneMobile) && string.IsNullOrEmpty(recipient.PhoneWork)) {
 							validation.Validated = false;
+							error = new Error(this.GetType());
 							error.ErrorType = ErrorTypes.Voice_OneOrMoreEmptyRecipients;
 							validation.ErrorCollection.Add(error);
 						}
 					}
 				}
 			}
-			// Runs even when the recipient collection is null, which would throw here.
-			foreach (Recipient recipient in this._recipients) {
+			// Skips normalisation when the recipient collection is null.
+			foreach (Recipient recipient in this._recipients ?? new RecipientCollection()) {
 				recipient.PhoneMobile = ValidatePhoneNumber(recipient.PhoneMobile);
 				recipient.PhoneWork = ValidatePhoneNumber(recipient.PhoneWork);
 				recipient.PhoneHome = ValidatePhoneNumber(recipient.PhoneHome);
@@ -180,11 +183,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			if (this.Status == SpeditionStatus.Sent || Status == SpeditionStatus.WaitingNotify || Status == SpeditionStatus.Notified || Status == SpeditionStatus.Queued) {
 				if (this.Status != SpeditionStatus.Queued && Double.IsNaN(this._voicsytaNorCost)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_NoVoiceCostAfterSent;
 					validation.ErrorCollection.Add(error);
 				}
 				if (string.IsNullOrEmpty(this._voicsytaNorCode)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_NoVoiceCodeAfterSent;
 					validation.ErrorCollection.Add(error);
 				}
@@ -193,12 +198,14 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			if (this.Attachments != null) {
 				if (this.Attachments.Count == 0 && string.IsNullOrEmpty(this._textToSpeechMessage)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_EmptyAttachmentsAndEmptyTextMessage;
 					validation.ErrorCollection.Add(error);
 				} 
 			} else {
 				if (string.IsNullOrEmpty(this._textToSpeechMessage)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_EmptyAttachmentsAndEmptyTextMessage;
 					validation.ErrorCollection.Add(error);
 				}
@@ -215,6 +222,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 				Directory.CreateDirectory(tempPath);
 				if (!Directory.Exists(tempPath)) {
 					validation.Validated = false;
+					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_AttachmentDirectoryDoesNotExists;
 					validation.ErrorCollection.Add(error);
 				}
