@@ -33,6 +33,7 @@ namespace SytaNor.Framework.Utility.Database
 
                 // The file is copied only when missing, so the user's database is never
                 // overwritten by the bundled one.
+                Directory.CreateDirectory(_dbDir);
                 if (!File.Exists(dbFile))
                     File.Copy(applicationPath, dbFile);
 
