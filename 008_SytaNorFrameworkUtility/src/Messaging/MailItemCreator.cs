@@ -79,10 +79,9 @@ namespace SytaNor.Framework.Utility.Messaging
                         mailitem.HTMLBody += Encode(recipient.PhoneMobile) + "<br/>";
                     i++;
                 }
-                // Trims the last two characters; after at least one recipient that is the "r>" of
-                // the final "<br/>", leaving "<b" open, and with no recipients it cuts the "\r\n"
-                // that ended the opening span instead.
-                mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 2);
+                // Removes the final "<br/>" of the recipient list, when there is one.
+                if (mailitem.HTMLBody.EndsWith("<br/>"))
+                    mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 5);
 
                 mailitem.HTMLBody += "</span></div>\r\n";
                 mailitem.HTMLBody += "<div name = 'OraSpedizione'>\r\n";
@@ -161,9 +160,9 @@ namespace SytaNor.Framework.Utility.Messaging
                     i++;
 
                 }
-                // Same two-character trim as in the MMS overload; it depends on the loop always
-                // ending each recipient with "<br/>".
-                mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 2);
+                // Same trim of the final "<br/>" as in the MMS overload.
+                if (mailitem.HTMLBody.EndsWith("<br/>"))
+                    mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 5);
 
                 mailitem.HTMLBody += "</span></div>\r\n";
                 mailitem.HTMLBody += "<div name = 'TipoMessaggio'>\r\n";
@@ -238,9 +237,9 @@ namespace SytaNor.Framework.Utility.Messaging
                     else
                         mailitem.HTMLBody += Encode(recipient.PhoneMobile) + "<br/>";
                 }
-                // Removes the last two characters of the recipient list, which after the final
-                // "<br/>" are "r>".
-                mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 2);
+                // Removes the final "<br/>" of the recipient list, when there is one.
+                if (mailitem.HTMLBody.EndsWith("<br/>"))
+                    mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 5);
 
                 mailitem.HTMLBody += "</span></div>";
                 mailitem.HTMLBody += "<div name = 'OraSpedizione'>";
@@ -316,9 +315,10 @@ namespace SytaNor.Framework.Utility.Messaging
                     else
                         mailitem.HTMLBody += Encode(recipient.Fax) + "<br/>";
                 }
-                // Same two-character trim; fax recipients are listed by fax number rather than
-                // mobile.
-                mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 2);
+                // Removes the final "<br/>", when there is one; fax recipients are listed by fax
+                // number rather than mobile.
+                if (mailitem.HTMLBody.EndsWith("<br/>"))
+                    mailitem.HTMLBody = mailitem.HTMLBody.Remove(mailitem.HTMLBody.Length - 5);
 
                 mailitem.HTMLBody += "</span></div>";
                 mailitem.HTMLBody += "<div name = 'OraSpedizione'>";
