@@ -334,7 +334,9 @@ namespace SytaNor.Framework.Utility
 
                     // If no entry matched, the stream is empty and Image.FromStream throws. The
                     // catch turns that into null.
-                    return Image.FromStream(ms);
+                    ms.Position = 0;
+                    using (Image img = Image.FromStream(ms))
+                        return new Bitmap(img);
                 }
                 catch
                 {
@@ -377,7 +379,7 @@ namespace SytaNor.Framework.Utility
                         }
                     }
 
-                    return ms;
+                    return new MemoryStream(ms.ToArray());
                 }
                 catch
                 {
@@ -1058,9 +1060,9 @@ namespace SytaNor.Framework.Utility
             catch (Exception)
             {
                 // The backup name is the settings file name plus a timestamp from year down to
-                // ten-thousandths of a second, plus ".bak". If two backups land in the same tick,
-                // File.Move throws because the target already exists.
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                // ten-thousandths of a second, plus ".bak". If that name is already taken, a
+                // counter is appended before ".bak".
+                string bkFile = GetBackupFileName();
                 // The current file is moved aside before the new content is written, so the
                 // previous version survives as the backup.
                 File.Move(_settingsFile, bkFile);
@@ -1086,7 +1088,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 // The parent <sms> must already exist. If it does not, root is null and
@@ -1107,7 +1109,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 XmlNode root = xml.SelectSingleNode("settings/sms");
@@ -1125,7 +1127,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 // The <sytanor> parent must exist for this step and the ones below.
@@ -1144,7 +1146,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 XmlNode root = xml.SelectSingleNode("settings/sytanor");
@@ -1164,7 +1166,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 XmlNode root = xml.SelectSingleNode("settings/sytanor");
@@ -1182,7 +1184,7 @@ namespace SytaNor.Framework.Utility
             }
             catch (Exception)
             {
-                string bkFile = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".bak");
+                string bkFile = GetBackupFileName();
                 File.Move(_settingsFile, bkFile);
 
                 XmlNode root = xml.SelectSingleNode("settings/sytanor");
@@ -1193,6 +1195,15 @@ namespace SytaNor.Framework.Utility
 
                 File.WriteAllText(_settingsFile, Crypt.Encode(xml.InnerXml));
             }
+        }
+
+        private static string GetBackupFileName()
+        {
+            string baseName = Path.Combine(Path.GetDirectoryName(_settingsFile), Path.GetFileNameWithoutExtension(_settingsFile) + DateTime.Now.ToString("yyyyMMddHHmmssffff"));
+            string bkFile = baseName + ".bak";
+            for (int i = 1; File.Exists(bkFile); i++)
+                bkFile = baseName + "_" + i + ".bak";
+            return bkFile;
         }
 
         /// <summary>
