@@ -428,8 +428,7 @@ namespace WinApplication
 
             // The update check runs only when the setting is exactly "1". During the check the
             // status is STATUS_WAIT, which makes timer ticks return immediately. The status then
-            // becomes STATUS_OK, which replaces the STATUS_UPGRADE_TABLE set earlier, so
-            // UpgradeTable does not run from the timer afterwards.
+            // returns to STATUS_UPGRADE_TABLE, so UpgradeTable still runs from the timer afterwards.
             if (SettingsManager.GetSetting("settings/sytanor/autoupdate") == "1")
             {
 
@@ -438,7 +437,7 @@ namespace WinApplication
                 // compare against.
                 FileVersionInfo myFileVersionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 CheckForUpdates(myFileVersionInfo.ProductVersion);
-                SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.STATUS_OK;
+                SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.STATUS_UPGRADE_TABLE;
             }
 
             Cursor.Current = Cursors.Arrow;
