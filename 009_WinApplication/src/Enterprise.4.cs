@@ -481,14 +481,14 @@ namespace WinApplication
 
 
 
-                // Checks whether the folder chosen as the current contacts folder is among the
-                // children of the folder being deleted. If it is, the setting falls back to the
+                // Checks whether the folder chosen as the current contacts folder is the folder being
+                // deleted or among its children. If it is, the setting falls back to the
                 // root "Contacts" node and its configured default name, so the setting never
                 // points at a deleted folder.
                 TreeNodeItem contactsFolder = treeHelper.GetChildNodes(SelectedNodeId).Find(defaultContactsFolderName, true);
                 // The result of Find is used without a null check. Only a non-empty Name counts as
                 // a match.
-                if (!String.IsNullOrEmpty(contactsFolder.Name))
+                if (SelectedNodeId == SettingsManager.GetSetting("settings/contactsfolder/id") || !String.IsNullOrEmpty(contactsFolder.Name))
                 {
                     SettingsManager.SetSetting("settings/contactsfolder/id", "Contacts");
                     SettingsManager.SetSetting("settings/contactsfolder/name", SettingsManager.GetConfiguration("DefaultContactsFolderName"));
