@@ -427,14 +427,14 @@ namespace WinApplication {
 
         /// <summary>
         /// Loads the HTML details into webBrowser1 and hides the control when there is nothing to
-        /// show. The check reads DocumentText back instead of MessageInfo, and also compares it
-        /// against BROWSER_EMPTY_STRING, which covers the case where the control reports that value
-        /// for an empty page instead of an empty string.
+        /// show. The check reads MessageInfo itself, since DocumentText loads asynchronously, and
+        /// also compares it against BROWSER_EMPTY_STRING, which is treated as an empty page just
+        /// like an empty string.
         /// </summary>
         private void ShowMessageInfo(string MessageInfo) {
             Cursor.Current = Cursors.WaitCursor;
             webBrowser1.DocumentText = MessageInfo;
-            if (String.IsNullOrEmpty(webBrowser1.DocumentText) || webBrowser1.DocumentText == BROWSER_EMPTY_STRING) {
+            if (String.IsNullOrEmpty(MessageInfo) || MessageInfo == BROWSER_EMPTY_STRING) {
                 webBrowser1.Visible = false;
             }
             else {
