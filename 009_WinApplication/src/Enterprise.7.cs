@@ -189,8 +189,13 @@ namespace WinApplication
             string messageKey = string.Empty;
             string description = string.Empty;
             Result manageResult = null;
-            // Needs at least one selected row, because a zero count would make both the division
-            // and the modulo throw. For 3 selected rows each step is 33 + 1 = 34.
+            // Without a selected row nothing is sent, as a zero count would make both the
+            // division and the modulo throw. For 3 selected rows each step is 33 + 1 = 34.
+            if (dgvQueuedMessages.SelectedRows.Count == 0)
+            {
+                Cursor.Current = Cursors.Arrow;
+                return false;
+            }
             int oneOperationProgress = (100 / dgvQueuedMessages.SelectedRows.Count) + (100 % dgvQueuedMessages.SelectedRows.Count);
             int iter = 0;
             foreach (DataGridViewRow row in dgvQueuedMessages.SelectedRows)
@@ -529,7 +534,8 @@ namespace WinApplication
         {
             // A click on the row that is already current raises no RowEnter, so the preview is
             // refreshed from here.
-            dgvQueuedMessages_RowEnter(sender, e);
+            if (e.RowIndex >= 0)
+                dgvQueuedMessages_RowEnter(sender, e);
         }
 
         private void dgvQueuedMessages_KeyDown(object sender, KeyEventArgs e)
