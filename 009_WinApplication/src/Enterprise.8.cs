@@ -496,9 +496,8 @@ namespace WinApplication
         {
             bool result = false;
             string bufferMessage = string.Empty;
-            // The wording switches between singular and plural by the current grid selection, not
-            // by the number of codes passed in.
-            if (this.RecipientsGridView.SelectedRows.Count == 1)
+            // The wording switches between singular and plural by the number of codes passed in.
+            if ((Codes as List<string>).Count == 1)
             {
                 bufferMessage = this._localizationManager.GetString("DeleteSelectedContacts_Message1");
             }
@@ -515,9 +514,9 @@ namespace WinApplication
                 int i = 0;
                 // Integer division: with 3 selected rows each step is 33, so progress reports 33,
                 // 66, 99 before the final 100. With more than 100 rows the step is 0 and the bar
-                // stays empty until the end. Zero selected rows would throw here, so the selection
+                // stays empty until the end. An empty code list would throw here, so the list
                 // must not be empty when this runs.
-                int completion = 100 / this.RecipientsGridView.SelectedRows.Count;
+                int completion = 100 / (Codes as List<string>).Count;
 
                 foreach (string code in Codes as List<string>)
                 {
