@@ -73,7 +73,7 @@ namespace WinApplication
                 case SpeditionWorkerTask.Search:
                     // The search text is read when the job starts, so later edits to the box have
                     // no effect on this run.
-                    Search(_searchTextBox.Text);
+                    Search((string)this.Invoke(new Func<string>(() => _searchTextBox.Text)));
                     break;
 
                 case SpeditionWorkerTask.DeleteSingleQueuedMMS:
@@ -162,6 +162,7 @@ namespace WinApplication
             // The wait cursor covers the tree and grid updates below and is reset to the arrow at
             // the end.
             Cursor.Current = Cursors.WaitCursor;
+            bool succeeded = e.Error == null && !e.Cancelled && (bool)(e.Result ?? false);
 
             StatusLabel.Text = _appTitle;
             toolStripSpeditionProgressBar.Visible = false;
@@ -177,13 +178,13 @@ namespace WinApplication
                 case SpeditionWorkerTask.SendSingleMMS:
                     // A false result leaves the screen as it is. Only a successful run calls the
                     // follow-up step.
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         EndSendSingle();
                     }
                     break;
 
                 case SpeditionWorkerTask.SendAllMMS:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         // Status goes back to Ready only on success. On failure it keeps whatever
                         // value the sending code left.
                         SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
@@ -200,7 +201,7 @@ namespace WinApplication
                     break;
 
                 case SpeditionWorkerTask.SendAllSMS:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
                         if (tvFolders.SelectedNode.Name == "MessagesQueuedSms") {
                             CleardgvQueuedMessagesTable();
@@ -210,7 +211,7 @@ namespace WinApplication
                     break;
 
                 case SpeditionWorkerTask.SendAllFAX:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
                         if (tvFolders.SelectedNode.Name == "MessagesQueuedFax") {
                             CleardgvQueuedMessagesTable();
@@ -220,7 +221,7 @@ namespace WinApplication
                     break;
 
                 case SpeditionWorkerTask.SendAllLetter:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
                         if (tvFolders.SelectedNode.Name == "MessagesQueuedLetter") {
                             CleardgvQueuedMessagesTable();
@@ -230,7 +231,7 @@ namespace WinApplication
                     break;
 
                 case SpeditionWorkerTask.SendAllVoice:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
                         // The voice channel's folder node is named MessagesQueuedPhone, not Voice.
                         if (tvFolders.SelectedNode.Name == "MessagesQueuedPhone") {
@@ -240,9 +241,10 @@ namespace WinApplication
                     }
                     break;
 
-                // SendAll does not check e.Result. It always resets all five queued folders,
+                // When SendAll succeeds it resets all five queued folders,
                 // removes the send button and clears the grid.
                 case SpeditionWorkerTask.SendAll:
+                    if (!succeeded) break;
                     SytaNorManagerStatus.EnterpriseStatus = SytaNorManagerStatus.CurrentStatus.Ready;
                     // One Font instance is shared by all five nodes.
                     Font font = new Font("Segoe UI", 8F, FontStyle.Regular);                    
@@ -284,7 +286,7 @@ namespace WinApplication
                 // e.Result decides whether the selection is updated.
                 case SpeditionWorkerTask.DeleteSingleQueuedMMS:
                 case SpeditionWorkerTask.DeleteSingleSentMMS:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         EndDeleteSelected();
                     }
                     break;
@@ -300,19 +302,19 @@ namespace WinApplication
 
                 case SpeditionWorkerTask.DeleteAllQueuedMMS:
                 case SpeditionWorkerTask.DeleteAllSentMMS:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         EndDeleteAll();
                     }
                     break;
 
                 case SpeditionWorkerTask.DelteAllContacts:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         EndDeleteAllContacts();
                     }
                     break;
 
                 case SpeditionWorkerTask.DeleteSelectedContacts:
-                    if ((bool)e.Result) {
+                    if (succeeded) {
                         EndDeleteSelectedContacts();
                     }
                     break;
