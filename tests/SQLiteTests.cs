@@ -189,6 +189,8 @@ namespace WinApplication.Tests
 
             manager.DeleteSentSMS(rows[0].SMSCode);
             Assert.Null(manager.GetSentSMS(rows[0].SMSCode));
+            // A blank code deletes nothing, not the whole archive.
+            Assert.Equal(Result.SpeditionResultType.Error, manager.DeleteSentSMS("").JobDone);
             Assert.NotNull(manager.GetSentSMS(rows[1].SMSCode));
         }
     }

@@ -1273,30 +1273,40 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 		#region DeleteSentMessage
 		/// <summary>
-		/// Deletes by MmsCode. A blank code clears the whole SentMMS table; see DeleteMMS.
+		/// Deletes by MmsCode. A blank code deletes nothing and gives KO.
 		/// </summary>
 		public Result DeleteSentMessage(MMS item)
 		{
+			if (string.IsNullOrEmpty(item.MmsCode))
+				return new Result("KO");
 			return DeleteMMS(item.MmsCode);
 		}
 
 		public Result DeleteSentMessage(Sms item)
 		{
+			if (string.IsNullOrEmpty(item.SMSCode))
+				return new Result("KO");
 			return DeleteSMS(item.SMSCode);
 		}
 
 		public Result DeleteSentMessage(Fax item)
 		{
+			if (string.IsNullOrEmpty(item.FaxCode))
+				return new Result("KO");
 			return DeleteFAX(item.FaxCode);
 		}
 
 		public Result DeleteSentMessage(Letter item)
 		{
+			if (string.IsNullOrEmpty(item.LetterCode))
+				return new Result("KO");
 			return DeleteLettter(item.LetterCode);
 		}
 
 		public Result DeleteSentMessage(Voice item)
 		{
+			if (string.IsNullOrEmpty(item.VoiceCode))
+				return new Result("KO");
 			return DeleteVoice(item.VoiceCode);
 		}
 

@@ -1072,16 +1072,22 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
 
 		public Result DeleteSentMessage(Fax item)
 		{
+			if (string.IsNullOrEmpty(item.FaxCode))
+				return new Result("KO");
 			return DeleteFAX(item.FaxCode);
 		}
 
 		public Result DeleteSentMessage(Letter item)
 		{
+			if (string.IsNullOrEmpty(item.LetterCode))
+				return new Result("KO");
 			return DeleteLettter(item.LetterCode);
 		}
 
 		public Result DeleteSentMessage(Voice item)
 		{
+			if (string.IsNullOrEmpty(item.VoiceCode))
+				return new Result("KO");
             return DeleteVoice(item.VoiceCode);
 		}
 		#endregion
