@@ -215,6 +215,8 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Fax_AttachmentDirectoryDoesNotExists;
 					validation.ErrorCollection.Add(error);
+				} else {
+					this.JobPath = tempPath;
 				}
 			}
 
@@ -236,6 +238,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			if (string.IsNullOrEmpty(phoneNumber)) {
 				return phoneNumber;
 			}
+			phoneNumber = phoneNumber.Trim();
 			if (!phoneNumber.StartsWith("+") && !string.IsNullOrEmpty(phoneNumber)) { //Controllo che il prefisso sia a posto
 				if (phoneNumber.StartsWith("00")) {
 					phoneNumber = "+" + phoneNumber.Substring(2); //Trasformo il prefisso 00 in +

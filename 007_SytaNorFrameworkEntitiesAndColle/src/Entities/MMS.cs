@@ -262,7 +262,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                 validation.ErrorCollection.Add(err);
             }
             // Validation can change the object: it may assign a new LocalCode and create a
-            // directory, but it never sets JobPath here.
+            // directory, which it stores in JobPath.
             if (string.IsNullOrEmpty(this.LocalCode))
             {
                 this.LocalCode = Guid.NewGuid().ToString();
@@ -278,6 +278,10 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
                     err = new Error(this.GetType());
                     err.ErrorType = ErrorTypes.Mms_AttachmentDirectoryDoesNotExists;
                     validation.ErrorCollection.Add(err);
+                }
+                else
+                {
+                    JobPath = tmpDir;
                 }
             }
 

@@ -424,6 +424,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
 			{
 				return phoneNumber;
 			}
+			phoneNumber = phoneNumber.Trim();
 
 			if (!phoneNumber.StartsWith("+"))
 			{

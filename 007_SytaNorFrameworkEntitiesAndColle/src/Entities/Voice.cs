@@ -215,7 +215,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 				this.LocalCode = Guid.NewGuid().ToString();
 			}
 
-			// Only fills in the folder check; the path made here is not stored in JobPath.
+			// A missing job directory is made under the temp path and stored in JobPath.
 			if (string.IsNullOrEmpty(this.JobPath)) {
 				string tempPath = string.Empty;
 				tempPath = Path.Combine(Path.GetTempPath(), this.LocalCode);
@@ -225,6 +225,8 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_AttachmentDirectoryDoesNotExists;
 					validation.ErrorCollection.Add(error);
+				} else {
+					this.JobPath = tempPath;
 				}
 			}
 
@@ -240,6 +242,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			if (string.IsNullOrEmpty(phoneNumber)) {
 				return phoneNumber;
 			}
+			phoneNumber = phoneNumber.Trim();
 			if (!phoneNumber.StartsWith("+")) { //Controllo che il prefisso sia a posto
 				if (phoneNumber.StartsWith("00")) {
 					phoneNumber = "+" + phoneNumber.Substring(2); //Trasformo il prefisso 00 in +
