@@ -168,7 +168,7 @@ namespace SytaNor.Clients.CommonForms
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
                 Validation _validation = _fax.IsValid();
                 if (_validation.Validated)
                 {
@@ -222,7 +222,7 @@ namespace SytaNor.Clients.CommonForms
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
                 Validation _validation = _fax.IsValid();
                 if (_validation.Validated)
                 {
@@ -274,7 +274,7 @@ namespace SytaNor.Clients.CommonForms
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                FillData();
+                this.Invoke(new MethodInvoker(FillData));
                 // A new code is created only when the status is Sent, so a fax already sent is
                 // sent again as a new one. Other statuses keep the code they already have.
                 if (_status == MessageStatus.Sent)
@@ -459,7 +459,7 @@ namespace SytaNor.Clients.CommonForms
         {
             slCounter.Text = string.Empty;
             toolStripFaxProgressBar.Visible = false;
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
             {
                 DialogResult = DialogResult.OK;
                 this.Hide();

@@ -239,7 +239,7 @@ namespace SytaNor.Clients.CommonForms
                 return false;
             }
             Cursor.Current = Cursors.WaitCursor;
-            FillData();
+            this.Invoke(new MethodInvoker(FillData));
             Validation _validation = _letter.IsValid();
             if (!_validation.Validated)
             {
@@ -411,7 +411,7 @@ namespace SytaNor.Clients.CommonForms
         {
             slCounter.Text = string.Empty;
             toolStripLetterProgressBar.Visible = false;
-            if ((bool)e.Result)
+            if (e.Error == null && (bool)e.Result)
             {
                 DialogResult = DialogResult.OK;
                 this.Hide();
