@@ -137,7 +137,7 @@ namespace WinApplication.Tests
                 DataGridView grid = Open(window, "MessagesQueuedSms");
                 DataGridViewRow[] rows = Rows(grid, tag);
                 Select(grid, rows[0], rows[2]);
-                Run(window, "btnDeleteSinglsytaNor_Click");
+                Run(window, "btnDeleteSingleMessage_Click");
                 Assert.Equal(queued - 2, _manager.CountQueuedMessages(MessageType.SMS));
                 Assert.Equal(new[] { tag + "1" }, Rows(grid, tag).Select(r => r.Cells["message"].Value.ToString()));
 

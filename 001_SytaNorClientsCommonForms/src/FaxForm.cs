@@ -154,7 +154,7 @@ namespace SytaNor.Clients.CommonForms
         /// Puts a new fax in the queue and returns true only when the queue accepts it. Runs inside
         /// DoWork.
         /// </summary>
-        private bool EnqueusytaNor()
+        private bool EnqueueMessage()
         {
             bool _result = false;
             // Recipients are checked before attachments, so with both missing only the recipient
@@ -207,10 +207,10 @@ namespace SytaNor.Clients.CommonForms
         }
 
         /// <summary>
-        /// Saves changes to a fax that is already queued. Unlike EnqueusytaNor, it keeps the
+        /// Saves changes to a fax that is already queued. Unlike EnqueueMessage, it keeps the
         /// existing FaxCode, which is what ties this call to the queued entry.
         /// </summary>
-        private bool UpdatsytaNor()
+        private bool UpdateMessage()
         {
             bool _result = false;
             if (sRecipients1.Recipients.Count == 0)
@@ -432,10 +432,10 @@ namespace SytaNor.Clients.CommonForms
             switch (_currentTask)
             {
                 case FaxBackgroundWorkerTasks.Enqueue:
-                    e.Result = EnqueusytaNor();
+                    e.Result = EnqueueMessage();
                     break;
                 case FaxBackgroundWorkerTasks.Update:
-                    e.Result = UpdatsytaNor();
+                    e.Result = UpdateMessage();
                     break;
                 case FaxBackgroundWorkerTasks.Send:
                     e.Result = SendMessage();

@@ -251,7 +251,7 @@ namespace SytaNor.Clients.CommonForms
         /// <summary>
         /// Puts a new letter in the queue under a fresh code. Runs inside DoWork.
         /// </summary>
-        private bool EnqueusytaNor()
+        private bool EnqueueMessage()
         {
             if (!PrepareLetter())
                 return false;
@@ -265,7 +265,7 @@ namespace SytaNor.Clients.CommonForms
         /// <summary>
         /// Saves changes to a queued letter, keeping its LetterCode.
         /// </summary>
-        private bool UpdatsytaNor()
+        private bool UpdateMessage()
         {
             if (!PrepareLetter())
                 return false;
@@ -384,10 +384,10 @@ namespace SytaNor.Clients.CommonForms
             switch (_currentTask)
             {
                 case LetterBackgroundWorkerTasks.Enqueue:
-                    e.Result = EnqueusytaNor();
+                    e.Result = EnqueueMessage();
                     break;
                 case LetterBackgroundWorkerTasks.Update:
-                    e.Result = UpdatsytaNor();
+                    e.Result = UpdateMessage();
                     break;
                 case LetterBackgroundWorkerTasks.Send:
                     e.Result = SendMessage();

@@ -567,7 +567,7 @@ namespace SytaNor.Clients.CommonForms
         /// This runs inside the worker's DoWork. It returns true only when the message was queued
         /// successfully, and that value becomes e.Result.
         /// </summary>
-        private bool EnqueusytaNor()
+        private bool EnqueueMessage()
         {
             bool result = false;
             Validation validation;
@@ -663,7 +663,7 @@ namespace SytaNor.Clients.CommonForms
         /// This updates an existing queue entry instead of adding one. It is used only when Status
         /// is FailedQueuing, and it returns true on success.
         /// </summary>
-        private bool UpdatsytaNor()
+        private bool UpdateMessage()
         {
             bool result = false;
             Result res;
@@ -864,10 +864,10 @@ namespace SytaNor.Clients.CommonForms
             switch (_currentTask)
             {
                 case MMSBackgroundWorkerTasks.Enqueue:
-                    e.Result = EnqueusytaNor();
+                    e.Result = EnqueueMessage();
                     break;
                 case MMSBackgroundWorkerTasks.Update:
-                    e.Result = UpdatsytaNor();
+                    e.Result = UpdateMessage();
                     break;
                 case MMSBackgroundWorkerTasks.Send:
                     e.Result = SendMessage();

@@ -410,7 +410,7 @@ namespace SytaNor.Clients.CommonForms
 
 
 
-        bool UpdatsytaNor()
+        bool UpdateMessage()
         {
             bool Done = false;
 
@@ -494,7 +494,7 @@ namespace SytaNor.Clients.CommonForms
             return Done;
         }
 
-        bool EnqueusytaNor()
+        bool EnqueueMessage()
         {
             bool Done = false;
 
@@ -703,11 +703,11 @@ namespace SytaNor.Clients.CommonForms
             switch (_currentTask)
             {
                 case PhoneBackgroundWorkerTasks.Enqueue:
-                    e.Result = EnqueusytaNor();
+                    e.Result = EnqueueMessage();
                     break;
 
                 case PhoneBackgroundWorkerTasks.Update:
-                    e.Result = UpdatsytaNor();
+                    e.Result = UpdateMessage();
                     break;
                 
                 case PhoneBackgroundWorkerTasks.Send:

@@ -639,10 +639,10 @@ namespace SytaNor.Clients.CommonForms
             switch (this._currentTask)
             {
                 case SMSbackgroundWorkerTasks.Enqueue:
-                    e.Result = this.EnqueusytaNor();
+                    e.Result = this.EnqueueMessage();
                     break;
                 case SMSbackgroundWorkerTasks.Update:
-                    e.Result = this.UpdatsytaNor();
+                    e.Result = this.UpdateMessage();
                     break;
                 case SMSbackgroundWorkerTasks.Send:
                     e.Result = this.SendMessage();
@@ -784,11 +784,11 @@ namespace SytaNor.Clients.CommonForms
         }
         #endregion
 
-        #region method EnqueusytaNor
+        #region method EnqueueMessage
         /// <summary>
         /// Accodo invio messaggio.
         /// </summary>
-        private bool EnqueusytaNor()
+        private bool EnqueueMessage()
         {
             bool result = false;
 
@@ -848,11 +848,11 @@ namespace SytaNor.Clients.CommonForms
         }
         #endregion    
         
-        #region method UpdatsytaNor
+        #region method UpdateMessage
         /// <summary>
         /// Aggiorna messaggio.
         /// </summary>
-        private bool UpdatsytaNor()
+        private bool UpdateMessage()
         {
             bool result = false;
 

@@ -418,7 +418,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
         #endregion
 
-        #region Send TTS - SendPhonsytaNor
+        #region Send TTS - SendPhoneMessage
 
         /// <summary>
         /// Spedizione di un messaggio vocale

@@ -661,7 +661,7 @@ namespace WinApplication
         /// <summary>
         /// Deletes the selected rows of the current folder in the background.
         /// </summary>
-        private void btnDeleteSinglsytaNor_Click(object sender, EventArgs e)
+        private void btnDeleteSingleMessage_Click(object sender, EventArgs e)
 	    {
             // When every row is selected the whole folder is cleared through the delete-all path
             // instead of listing each id.

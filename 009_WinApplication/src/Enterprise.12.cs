@@ -101,21 +101,21 @@ namespace WinApplication
         /// message of the given type. It returns false when the user declines or when the last
         /// deletion reports an invalid code, and true otherwise.
         /// </summary>
-        bool DeletsytaNor(MessageStatus Status, MessageType Type, object Codes)
+        bool DeleteMessage(MessageStatus Status, MessageType Type, object Codes)
         {
             bool Result = true;
-            String SursytaNor = String.Empty;
+            String SureMessage = String.Empty;
             Entities.Result R = null;
             // The wording of the prompt depends on whether exactly one row is selected or several.
             if (dgvQueuedMessages.SelectedRows.Count == 1)
             {
-                SursytaNor = _localizationManager.GetString("DeletsytaNor_Message1");
+                SureMessage = _localizationManager.GetString("DeletsytaNor_Message1");
             }
             else
             {
-                SursytaNor = _localizationManager.GetString("DeletsytaNor_Message2");
+                SureMessage = _localizationManager.GetString("DeletsytaNor_Message2");
             }
-            if (MessageBox.Show(SursytaNor, _appTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            if (MessageBox.Show(SureMessage, _appTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 SytaNorManager ModifyManager = new SytaNorManager();
                 int Counter = 0;

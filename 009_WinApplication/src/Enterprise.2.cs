@@ -334,7 +334,7 @@ namespace WinApplication
             // Must run after the localization manager is available, because every button text and
             // tooltip is read through it.
             LoadToolbarButtons();
-            EnablsytaNors();
+            EnableMessages();
 
             FillImageListFolders();
             LoadGuiImages();
@@ -370,7 +370,7 @@ namespace WinApplication
             btnSendSelectedMessage.Text = _localizationManager.GetString("btnInviaSelezionatoToolStrip_Text");
             inviaToolStripMenuItem.Text = _localizationManager.GetString("btnInviaToolStrip_Text");
             btnDeleteAllMessage.Text = _localizationManager.GetString("EliminaTuttiToolStrip_Text");
-            btnDeleteSinglsytaNor.Text = _localizationManager.GetString("EliminaSelezionatoToolStrip_Text");
+            btnDeleteSingleMessage.Text = _localizationManager.GetString("EliminaSelezionatoToolStrip_Text");
             eliminaToolStripMenuItem.Text = _localizationManager.GetString("EliminaToolStrip_Text");
             btnEditMessage.Text = _localizationManager.GetString("ModificaToolStrip_Text");
             nuovoMessaggioToolStripMenuItem.Text = _localizationManager.GetString("NuovoMessaggioToolStrip_Text");

@@ -574,7 +574,7 @@ namespace WinApplication
         /// is queried depends on the selected node. Any other node leaves the detail view
         /// untouched.
         /// </summary>
-        private void ShowVoicsytaNor(int RowIndex)
+        private void ShowVoiceMessage(int RowIndex)
         {
             Cursor.Current = Cursors.WaitCursor;
 

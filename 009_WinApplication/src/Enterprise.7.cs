@@ -520,7 +520,7 @@ namespace WinApplication
                     ShowFAXMessage(e.RowIndex);
                     break;
                 case "voice":
-                    ShowVoicsytaNor(e.RowIndex);
+                    ShowVoiceMessage(e.RowIndex);
                     break;
                 case "letter":
                     ShowLetterMessage(e.RowIndex);
@@ -549,7 +549,7 @@ namespace WinApplication
                 // Backspace and Delete both delete the selected message.
                 case 8: //BACKSPACE
                 case 46: //CANC
-                    btnDeleteSinglsytaNor_Click(sender, new EventArgs());
+                    btnDeleteSingleMessage_Click(sender, new EventArgs());
                     break;
                 default:
                     break;

@@ -79,34 +79,34 @@ namespace WinApplication
                 case SpeditionWorkerTask.DeleteSingleQueuedMMS:
                     // For single deletes, e.Argument comes from the RunWorkerAsync call and is
                     // passed through untouched.
-                    e.Result = DeletsytaNor(MessageStatus.Queued, MessageType.MMS, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Queued, MessageType.MMS, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleQueuedSMS:
-                    e.Result = DeletsytaNor(MessageStatus.Queued, MessageType.SMS, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Queued, MessageType.SMS, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleQueuedFAX:
-                    e.Result = DeletsytaNor(MessageStatus.Queued, MessageType.Fax, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Queued, MessageType.Fax, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleQueuedLetter:
-                    e.Result = DeletsytaNor(MessageStatus.Queued, MessageType.TraditionalLetter, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Queued, MessageType.TraditionalLetter, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleQueuedVoice:
-                    e.Result = DeletsytaNor(MessageStatus.Queued, MessageType.VoiceCall, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Queued, MessageType.VoiceCall, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleSentMMS:
-                    e.Result = DeletsytaNor(MessageStatus.Sent, MessageType.MMS, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Sent, MessageType.MMS, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleSentSMS:
-                    e.Result = DeletsytaNor(MessageStatus.Sent, MessageType.SMS, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Sent, MessageType.SMS, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleSentFAX:
-                    e.Result = DeletsytaNor(MessageStatus.Sent, MessageType.Fax, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Sent, MessageType.Fax, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleSentLetter:
-                    e.Result = DeletsytaNor(MessageStatus.Sent, MessageType.TraditionalLetter, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Sent, MessageType.TraditionalLetter, e.Argument);
                     break;
                 case SpeditionWorkerTask.DeleteSingleSentVoice:
-                    e.Result = DeletsytaNor(MessageStatus.Sent, MessageType.VoiceCall, e.Argument);
+                    e.Result = DeleteMessage(MessageStatus.Sent, MessageType.VoiceCall, e.Argument);
                     break;
 
                 case SpeditionWorkerTask.DeleteAllQueuedMMS:

@@ -61,7 +61,7 @@ namespace WinApplication
             this.nuovoMessaggioToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.btnEditMessage = new System.Windows.Forms.ToolStripMenuItem();
             this.eliminaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.btnDeleteSinglsytaNor = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnDeleteSingleMessage = new System.Windows.Forms.ToolStripMenuItem();
             this.btnDeleteAllMessage = new System.Windows.Forms.ToolStripMenuItem();
             this.inviaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.btnSendSelectedMessage = new System.Windows.Forms.ToolStripMenuItem();
@@ -524,16 +524,16 @@ namespace WinApplication
             // eliminaToolStripMenuItem
             // 
             this.eliminaToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.btnDeleteSinglsytaNor,
+            this.btnDeleteSingleMessage,
             this.btnDeleteAllMessage});
             this.eliminaToolStripMenuItem.Name = "eliminaToolStripMenuItem";
             this.eliminaToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
             // 
-            // btnDeleteSinglsytaNor
+            // btnDeleteSingleMessage
             // 
-            this.btnDeleteSinglsytaNor.Name = "btnDeleteSinglsytaNor";
-            this.btnDeleteSinglsytaNor.Size = new System.Drawing.Size(200, 22);
-            this.btnDeleteSinglsytaNor.Click += new System.EventHandler(this.btnDeleteSinglsytaNor_Click);
+            this.btnDeleteSingleMessage.Name = "btnDeleteSingleMessage";
+            this.btnDeleteSingleMessage.Size = new System.Drawing.Size(200, 22);
+            this.btnDeleteSingleMessage.Click += new System.EventHandler(this.btnDeleteSingleMessage_Click);
             // 
             // btnDeleteAllMessage
             // 

@@ -89,7 +89,7 @@ namespace WinApplication
         private ToolStripMenuItem SendAllMessagesToolStripMenuItem;
         private ToolStripMenuItem btnSendSelectedMessage;
         private ToolStripMenuItem btnDeleteAllMessage;
-        private ToolStripMenuItem btnDeleteSinglsytaNor;
+        private ToolStripMenuItem btnDeleteSingleMessage;
         private ContextMenuStrip ContactsMenuStrip;
         private ToolStripMenuItem eliminaToolStripMenuItem1;
         private ToolStripMenuItem DeleteSelectedContactsToolStripMenuItem;
@@ -497,11 +497,11 @@ namespace WinApplication
             nuovoContattoToolStripMenuItem.Image = inserisciContattoToolStripMenuItem.Image;
             eliminaToolStripMenuItem.Image = SettingsManager.GetImage("bin_closed.png");
             eliminaToolStripMenuItem1.Image = eliminaToolStripMenuItem.Image;
-            btnDeleteSinglsytaNor.Image = SettingsManager.GetImage("bin.png");
-            DeleteSelectedContactsToolStripMenuItem.Image = btnDeleteSinglsytaNor.Image;
-            btnDeleteAllMessage.Image = btnDeleteSinglsytaNor.Image;
-            DeleteAllContactsToolStripMenuItem.Image = btnDeleteSinglsytaNor.Image;
-            DeleteAllMessagesToolStripMenuItem.Image = btnDeleteSinglsytaNor.Image;
+            btnDeleteSingleMessage.Image = SettingsManager.GetImage("bin.png");
+            DeleteSelectedContactsToolStripMenuItem.Image = btnDeleteSingleMessage.Image;
+            btnDeleteAllMessage.Image = btnDeleteSingleMessage.Image;
+            DeleteAllContactsToolStripMenuItem.Image = btnDeleteSingleMessage.Image;
+            DeleteAllMessagesToolStripMenuItem.Image = btnDeleteSingleMessage.Image;
             btnEditMessage.Image = SettingsManager.GetImage("page_white_edit.png");
             EditContactToolStripMenuItem.Image = btnEditMessage.Image;
             importaToolStripMenuItem.Image = SettingsManager.GetImage("page_white_excel.png");
@@ -545,7 +545,7 @@ namespace WinApplication
         /// Each message type's menu item and send item are shown only when its configuration value
         /// equals "True", ignoring case. Any other value, including an empty one, hides both items.
         /// </summary>
-        private void EnablsytaNors()
+        private void EnableMessages()
         {
             Cursor.Current = Cursors.WaitCursor;
             if (string.Compare(SettingsManager.GetConfiguration("PhoneVisible"), bool.TrueString, true) == 0)

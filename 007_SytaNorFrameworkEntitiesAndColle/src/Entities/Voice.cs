@@ -14,18 +14,18 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 	public class Voice : Message {
 
 		//Properties
-		private string _voicsytaNorCode = string.Empty;
-		public string VoicsytaNorCode {
-			get { return _voicsytaNorCode; }
-			set { _voicsytaNorCode = value; }
+		private string _voiceMessageCode = string.Empty;
+		public string VoiceMessageCode {
+			get { return _voiceMessageCode; }
+			set { _voiceMessageCode = value; }
 		}
 		/// <summary>
 		/// NaN means no cost has been set yet; IsValid relies on this once the call counts as sent.
 		/// </summary>
-		private double _voicsytaNorCost = Double.NaN;
-		public double VoicsytaNorCost {
-			get { return _voicsytaNorCost; }
-			set { _voicsytaNorCost = value; }
+		private double _voiceMessageCost = Double.NaN;
+		public double VoiceMessageCost {
+			get { return _voiceMessageCost; }
+			set { _voiceMessageCost = value; }
 		}
 		private string _voiceCode = string.Empty;
 		public string VoiceCode {
@@ -121,14 +121,14 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 		}
 
 		/// <summary>
-		/// Unlike the base Equals, this compares VoicsytaNorCode, so two unsent calls with empty
+		/// Unlike the base Equals, this compares VoiceMessageCode, so two unsent calls with empty
 		/// codes count as equal.
 		/// </summary>
 		public bool Equals(Voice message) {
 			if (message == null) {
 				return false;
 			}
-			if (!this.Type.Equals(message.Type) || !this._voicsytaNorCode.Equals(message.VoicsytaNorCode)) {
+			if (!this.Type.Equals(message.Type) || !this._voiceMessageCode.Equals(message.VoiceMessageCode)) {
 				return false;
 			}
 			return true;
@@ -181,13 +181,13 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities {
 			// Once sent, queued or notified, a code is required. Cost is required in every one of
 			// these states except Queued, for example {Queued, code "A1", NaN cost} passes.
 			if (this.Status == SpeditionStatus.Sent || Status == SpeditionStatus.WaitingNotify || Status == SpeditionStatus.Notified || Status == SpeditionStatus.Queued) {
-				if (this.Status != SpeditionStatus.Queued && Double.IsNaN(this._voicsytaNorCost)) {
+				if (this.Status != SpeditionStatus.Queued && Double.IsNaN(this._voiceMessageCost)) {
 					validation.Validated = false;
 					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_NoVoiceCostAfterSent;
 					validation.ErrorCollection.Add(error);
 				}
-				if (string.IsNullOrEmpty(this._voicsytaNorCode)) {
+				if (string.IsNullOrEmpty(this._voiceMessageCode)) {
 					validation.Validated = false;
 					error = new Error(this.GetType());
 					error.ErrorType = ErrorTypes.Voice_NoVoiceCodeAfterSent;
