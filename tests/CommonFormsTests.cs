@@ -19,7 +19,7 @@ using SytaNor.Framework.Utility;
 namespace WinApplication.Tests
 {
     /// <summary>
-    /// The compose, contact and import/export views of 001, built as the main window builds them
+    /// The compose, contact and import/export views of SytaNor.Clients.CommonForms, built as the main window builds them
     /// and driven through their controls and handlers (under xvfb), on the SQLite back-end.
     /// </summary>
     [Collection("Database")]

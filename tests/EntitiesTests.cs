@@ -6,7 +6,7 @@ using Xunit;
 namespace WinApplication.Tests
 {
     /// <summary>
-    /// 007's rules that the send, browse and register jobs rest on, and the enum names that the
+    /// The entities' rules that the send, browse and register jobs rest on, and the enum names that the
     /// other folders set under one name and test under another.
     /// </summary>
     public class EntitiesTests

@@ -12,7 +12,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 namespace WinApplication.Tests
 {
     /// <summary>
-    /// The Outlook back-end (004) as the Outlook example uses it: SytaNorManager over the provider
+    /// The Outlook back-end as the Outlook example uses it: SytaNorManager over the provider
     /// that its factory builds, given the Outlook stand-in's application, against the reseller
     /// stand-in.
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace WinApplication.Tests
 {
     /// <summary>
-    /// What of the SQL Server back-end (006) runs without SQL Server: its provider, built as
+    /// What of the SQL Server back-end runs without SQL Server: its provider, built as
     /// DataAccessProviderFactory builds the one app.config names, and its sender and spedition
     /// providers against the reseller stand-in.
     /// </summary>

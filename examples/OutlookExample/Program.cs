@@ -1,4 +1,4 @@
-// Example of the Outlook back-end (004): it does the part of the Outlook add-in that loads this
+// Example of the Outlook back-end: it does the part of the Outlook add-in that loads this
 // back-end (the add-in is not in this repository) and no more. It runs against the Outlook interop
 // stand-in (stubs/Microsoft.Office.Interop.Outlook) and the reseller stand-in (stubs/Reseller), which
 // must be started first with some credit for new accounts:

@@ -92,7 +92,7 @@ namespace Microsoft.Web.Services2.Timestamp
     }
 }
 
-// 008 Common.cs imports these WSE 2.0 namespaces and uses none of their types; each holds one empty
+// SytaNor.Framework.Utility's Common.cs imports these WSE 2.0 namespaces and uses none of their types; each holds one empty
 // marker so that the imports compile.
 namespace Microsoft.Web.Services2.Security.X509
 {

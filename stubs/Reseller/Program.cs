@@ -48,7 +48,7 @@ namespace Reseller
             { "sendphone", 0.15m }, { "sendphoneex", 0.15m }, { "sendletter", 1.00m }, { "sendletterex", 1.00m },
             { "sendmms", 0.30m } };
 
-        // The client reads credit as "OK - 1.234,50" (005 SpeditionDataProvider.ConvertCredit).
+        // The client reads credit as "OK - 1.234,50" (the SQLite SpeditionDataProvider.ConvertCredit).
         static readonly NumberFormatInfo CreditFormat = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." };
 
         static readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
@@ -280,7 +280,7 @@ namespace Reseller
         static XmlElement Send(string service, string operation, Dictionary<string, XmlElement> args, XmlDocument message, XmlNamespaceManager names)
         {
             string root = service.StartsWith("sendsms") ? "SendSMS" : service.StartsWith("sendphone") ? "SendPhone" : "Send";
-            // 005 SpeditionDataProvider reads the errors of the Ex services and of SendMMS under SendPhone.
+            // The SQLite SpeditionDataProvider reads the errors of the Ex services and of SendMMS under SendPhone.
             string errorRoot = service.EndsWith("ex") || service == "sendmms" ? "SendPhone" : root;
             XmlElement token = (XmlElement)message.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security/wsse:UsernameToken", names);
             Account account = token == null ? null : Find(token["Username", WsseNs].InnerText, token["Password", WsseNs].InnerText);

@@ -1,5 +1,5 @@
 // Stand-in for the machine's sound device (the Windows multimedia player and system-sound calls that
-// 008's MP3Player and WSounds drive): it produces no sound. It checks the file it is given and keeps
+// SytaNor.Framework.Utility's MP3Player and WSounds drive): it produces no sound. It checks the file it is given and keeps
 // what a device holds: the open file, whether it plays, is paused or loops, and the last sound played.
 using System.IO;
 

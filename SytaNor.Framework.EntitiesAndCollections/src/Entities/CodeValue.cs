@@ -99,7 +99,7 @@ namespace SytaNor.Framework.EntitiesAndCollections.Entities
         PhoneMobileAndWork = 5,
         WorkMobile = PhoneMobileAndWork,
         PhoneWorkAndHome = 6,
-        // 004 sends this to the home and work numbers, not the mobile one.
+        // The Outlook back-end sends this to the home and work numbers, not the mobile one.
         BothMobile = PhoneWorkAndHome,
         AllPhones = 7,
         All = AllPhones

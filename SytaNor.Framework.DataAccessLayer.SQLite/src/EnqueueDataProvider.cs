@@ -9,7 +9,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 {
 	/// <summary>
 	/// Outgoing queue over the tables QueueSMS, QueueMMS, QueueFAX, QueuePhone and QueueLetter, with
-	/// the behaviour of the SQL Server provider (006). Each recipient is queued as its own row with
+	/// the behaviour of the SQL Server provider. Each recipient is queued as its own row with
 	/// its own code, and the rows of one message share CodiceSpedizione (its LocalCode).
 	/// SendedDataProvider.InsertIntoSent deletes a row by that code once the message is sent.
 	/// Reads join Rubrica on IDDestinatario to give the contact's name back, as the sent readers do.
@@ -41,7 +41,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 		/// <summary>
 		/// Every row gets a fresh code, whatever code the item carries (MmsForm queues with
-		/// Guid.Empty), as in 006.
+		/// Guid.Empty), as in the SQL Server provider.
 		/// </summary>
 		public Result SendToQueue(Sms item)
 		{
@@ -116,7 +116,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 		/// <summary>
 		/// Inserts one row per recipient: the first gets the given code (a new one when it is empty,
 		/// as for a message for chosen contacts, which the forms save as an update), the others new ones. Each
-		/// insert runs on its own, as in 006, so a failure part-way leaves the earlier rows queued.
+		/// insert runs on its own, as in the SQL Server provider, so a failure part-way leaves the earlier rows queued.
 		/// </summary>
 		private Result Insert(string table, string codeColumn, string[] columns, RecipientCollection recipients, string code,
 			string localCode, DateTime? deliveryTime, Converter<Recipient, object[]> values)
@@ -317,7 +317,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 		/// <summary>
 		/// Adds the items that pass IsValid. Any failure, in the query or in one row, leaves the
-		/// collection empty, as in 006.
+		/// collection empty, as in the SQL Server provider.
 		/// </summary>
 		private static void Fill<T>(ICollection<T> collection, Func<List<T>> read) where T : Message
 		{
@@ -491,7 +491,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 
 		/// <summary>
 		/// An empty or null code deletes every row of that kind, the path DeleteAllQueuedMessages
-		/// takes, as in 006.
+		/// takes, as in the SQL Server provider.
 		/// </summary>
 		public Result DeleteQueuedMessage(Sms item)
 		{
@@ -519,7 +519,7 @@ namespace SytaNor.Framework.DataAccessLayer.SQLite
 		}
 
 		/// <summary>
-		/// A type with no queue table deletes nothing and returns an empty Result, as in 006.
+		/// A type with no queue table deletes nothing and returns an empty Result, as in the SQL Server provider.
 		/// </summary>
 		public Result DeleteAllQueuedMessages(MessageType MessageType)
 		{
