@@ -224,7 +224,7 @@ namespace WinApplication.Tests
         public static LocalizationManager Texts;
 
         /// <summary>
-        /// The code finds its files from "/" (see PLAN.md); the settings file holds the resources
+        /// The code finds its files from "/" (README: Start); the settings file holds the resources
         /// zip's password.
         /// </summary>
         public static void Start()
