@@ -948,7 +948,7 @@ namespace SytaNor.Clients.CommonForms
                     tbSearchContact.Enabled = false;
                     bntFind.Text = _localizationManager.GetString("btnCancel_Text");
 
-                    // Search returns a separate collection, so _contacts now holds only the
+                    // Search filters _contacts in place and returns it, so it now holds only the
                     // matches while _allRecipients still holds the full folder.
                     _contacts = _contacts.Search(patternSearch);
 
