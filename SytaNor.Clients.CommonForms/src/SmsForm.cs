@@ -475,12 +475,6 @@ namespace SytaNor.Clients.CommonForms
         /// </summary>
         private void FillData()
         {
-            if (this.InvokeRequired)
-            {
-                this.Invoke(new MethodInvoker(this.FillData));
-                return;
-            }
-
             //Dati mittente
             this._sms.Sender.From = this.tbFrom.Text;
             // The delivery time takes the calendar day from datePicker and the time of day from
@@ -716,7 +710,7 @@ namespace SytaNor.Clients.CommonForms
             else
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                this.FillData();
+                this.Invoke(new MethodInvoker(this.FillData));
                 Validation validation = this._sms.IsValid();
 
                 if (validation.Validated)
@@ -802,7 +796,7 @@ namespace SytaNor.Clients.CommonForms
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 //Riempo la classe messaggio con le informazioni caricate nella form.
-                this.FillData();
+                this.Invoke(new MethodInvoker(this.FillData));
                 
                 //Controllo che tutto sia corretto.
                 Validation validation = this._sms.IsValid();
@@ -866,7 +860,7 @@ namespace SytaNor.Clients.CommonForms
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 //Riempo la classe messaggio con le informazioni caricate nella form.
-                this.FillData();
+                this.Invoke(new MethodInvoker(this.FillData));
 
                 // A message that was already sent gets a new code, so the update is stored under
                 // its own code instead of the sent message's code.
