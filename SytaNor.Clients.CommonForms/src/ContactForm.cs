@@ -301,6 +301,7 @@ namespace SytaNor.Clients.CommonForms
 
         public ContactForm(object outlookApplication)
         {
+            _localizationManager = new LocalizationManager();
             InitializeComponent();
             _outlookApplication = outlookApplication;
         }
@@ -316,6 +317,7 @@ namespace SytaNor.Clients.CommonForms
 
         public ContactForm(object outlookApplication, MessageType MsgType)
         {
+            _localizationManager = new LocalizationManager();
             InitializeComponent();
             _msgType = MsgType;
             _outlookApplication = outlookApplication;

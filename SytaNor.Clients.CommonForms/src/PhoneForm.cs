@@ -62,7 +62,7 @@ namespace SytaNor.Clients.CommonForms
         /// Costruttore invocato per creare un nuovo messaggio
         /// <summary>
         public PhoneForm()
-            : this(null, null)
+            : this(null, new LocalizationManager())
         {
             
             

@@ -111,7 +111,7 @@ namespace SytaNor.Clients.CommonForms
 		/// This constructor will be hide in further releases.
 		/// </summary>
 		public RegistrationForm()
-			: this(null, null)
+			: this(null, new LocalizationManager())
 		{
 		}
 
