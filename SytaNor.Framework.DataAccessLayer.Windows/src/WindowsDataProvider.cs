@@ -1313,7 +1313,7 @@ namespace SytaNor.Framework.DataAccessLayer.Windows
                     SqlCommand comm = new SqlCommand();
                     comm.Connection = conn;
                     comm.CommandType = CommandType.StoredProcedure;
-                    comm.CommandText = "LoadContactsForSMS";
+                    comm.CommandText = "LoadContactsForLetter";
                     comm.Parameters.Clear();
                     arParam[0] = new SqlParameter("@CodiceRubrica", SqlDbType.VarChar, 50);
                     arParam[0].Value = ContactsFolderName;
