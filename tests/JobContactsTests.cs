@@ -108,7 +108,8 @@ namespace WinApplication.Tests
         public void ContactsOfASheetAreImportedByTheColumnsChosenInTheGrid()
         {
             string sheet = Path.Combine(Path.GetTempPath(), _tag + ".xls");
-            File.WriteAllText(sheet, "Name,Surname,Mobile\r\nDario," + _tag + ",3331234567\r\nElena," + _tag + ",+393339876543\r\nFabio," + _tag + ",00393335554444\r\n");
+            // Six blank rows in all, never six in a row, stand between the contacts.
+            File.WriteAllText(sheet, "Name,Surname,Mobile\r\nDario," + _tag + ",3331234567\r\n\r\n\r\n\r\nElena," + _tag + ",+393339876543\r\n\r\n\r\n\r\nFabio," + _tag + ",00393335554444\r\n");
             using (MessageBoxes boxes = new MessageBoxes())
             using (Enterprise window = ProgramStart.MainWindow(ProgramStart.Registered()))
             {

@@ -362,10 +362,8 @@ namespace SytaNor.Clients.CommonForms.Utility
                     bool isBlankCol = false;
                     while (true)
                     {
-                        // blankRows is never reset in this loop, so reading stops after the sixth
-                        // blank row counted anywhere below the start row, not only after six blank
-                        // rows in a row. Every all-empty row up to that point is skipped and not
-                        // added.
+                        // Reading stops after six blank rows in a row. Every all-empty row up to
+                        // that point is skipped and not added.
                         if (blankRows > 5)
                             break;
 
@@ -401,6 +399,7 @@ namespace SytaNor.Clients.CommonForms.Utility
                         else
                         {
                             _dt.Rows.Add(row);
+                            blankRows = 0;
                         }
                         // rowNum moves forward for blank rows too, so each pass reads the next
                         // sheet row.
