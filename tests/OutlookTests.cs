@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SytaNor.Framework.BusinessLogic;
 using SytaNor.Framework.DataAccessLayer.Outlook2007;
@@ -92,6 +93,32 @@ namespace WinApplication.Tests
             Assert.NotNull(_reseller.WaitForOutput("Job " + sms.JobCode.TrimEnd(';') + ": sendsms/Send by " + username + ", 1 recipient(s)"));
             Outlook.MailItem mail = SentItems().Single(m => m.Subject == "Sms - Code: " + sms.LocalCode);
             Assert.Equal("Data.zip", mail.Attachments.Cast<Outlook.Attachment>().Single().FileName);
+            // The job's data file declares the codec of the settings' SMS mode (7bit by default).
+            Assert.Contains("<codec>7bit</codec>", File.ReadAllText(Path.Combine(sms.JobPath, "datanotcrypted.xml")));
+        }
+
+        [Fact]
+        public void SmsInFallbackModeIsNotMailedWholeAfterTheResellerServedPartOfIt()
+        {
+            SettingsManager.CheckSettings();
+            string method = SettingsManager.GetSetting("settings/sytanor/sentmethodtype");
+            SettingsManager.SetSetting("settings/sytanor/sentmethodtype", "2");
+            try
+            {
+                // The credit of a new account pays ten SMS: the eleventh recipient is refused.
+                Sms sms = SmsTo(SavedContact("3331234567", null));
+                for (int i = 0; i < 10; i++)
+                    sms.Recipients.Add(sms.Recipients[0]);
+
+                Result result = _manager.Send(sms, UserAccount.Create(NewAccount(), Password, "LOCAL", _reseller.BaseUrl, "zip", false, null, null));
+
+                Assert.Equal(Result.SpeditionResultType.Error, result.JobDone);
+                Assert.DoesNotContain(SentItems(), m => m.Subject == "Sms - Code: " + sms.LocalCode);
+            }
+            finally
+            {
+                SettingsManager.SetSetting("settings/sytanor/sentmethodtype", method);
+            }
         }
 
         [Fact]

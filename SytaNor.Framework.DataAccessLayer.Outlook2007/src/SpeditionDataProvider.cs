@@ -687,11 +687,11 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
             string codec = global::SytaNor.Framework.Utility.SettingsManager.GetSetting("settings/sms/mode");
             if (codec.ToLower() == "7bit")
             {
-                element.InnerText = "8bit";
+                element.InnerText = "7bit";
             }
             else
             {
-                element.InnerText = "7bit";
+                element.InnerText = "8bit";
             }
             rootNode.AppendChild(element);
 
@@ -851,6 +851,8 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
 
                         Result resultFallback;
 
+                        // Stays -1 until the web service has served a recipient.
+                        recipientIndex = -1;
                         try
                         {
                             resultFallback = SendWSEx(item, Account, ref recipientIndex);
@@ -868,6 +870,11 @@ namespace SytaNor.Framework.DataAccessLayer.Outlook2007
                             _mailItem.BCC = senderBCCEMailAddress;
                             _mailItem.Send();
                             return new Result("OK - webservice");
+                        }
+                        // The e-mail carries the whole job, so it is not sent once a recipient is served.
+                        if (recipientIndex > -1)
+                        {
+                            return resultFallback;
                         }
                         _mailItem.To = _resellerEMailSmsService;
                         _mailItem.BCC = senderBCCEMailAddress;
